@@ -1,0 +1,70 @@
+using SydaTia.Game;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// Edit form for a winner's delivery details, persisted locally in PlayerPrefs.
+    /// </summary>
+    public class CreditPrizeAddressPanel : AbstractPanel
+    {
+        [SerializeField] private InputField m_InputName;
+        [SerializeField] private InputField m_InputPhoneNum;
+        [SerializeField] private InputField m_InputAddr;
+        [SerializeField] private InputField m_InputComment;
+        [SerializeField] private Button m_BtnConfirm;
+        [SerializeField] private Button m_BtnBack;
+
+        protected override void OnUIInit()
+        {
+            base.OnUIInit();
+            m_BtnConfirm.onClick.AddListener(OnClickConfirm);
+            m_BtnBack.onClick.AddListener(OnClickBack);
+        }
+
+        protected override void OnPanelOpen(params object[] args)
+        {
+            base.OnPanelOpen(args);
+            OpenDependPanel((int) EngineUI.MaskPanel);
+            // Pre-fills the fields from the last confirmed entry. A missing key yields an empty
+            // field.
+            m_InputName.text = PlayerPrefs.GetString("act_prize_info_realname", "");
+            m_InputPhoneNum.text = PlayerPrefs.GetString("act_prize_info_phonenum", "");
+            m_InputAddr.text = PlayerPrefs.GetString("act_prize_info_addr", "");
+            m_InputComment.text = PlayerPrefs.GetString("act_prize_info_comment", "");
+        }
+
+        protected override void OnClose()
+        {
+            base.OnClose();
+        }
+
+        private void OnClickConfirm()
+        {
+            TMonoSingleton<AudioMgr>.S.PlaySound(TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON));
+            // Only Confirm writes the values back, so Back discards any edits.
+            PlayerPrefs.SetString("act_prize_info_realname", m_InputName.text);
+            PlayerPrefs.SetString("act_prize_info_phonenum", m_InputPhoneNum.text);
+            PlayerPrefs.SetString("act_prize_info_addr", m_InputAddr.text);
+            PlayerPrefs.SetString("act_prize_info_comment", m_InputComment.text);
+            CloseSelfPanel();
+        }
+
+        private void OnClickBack()
+        {
+            TMonoSingleton<AudioMgr>.S.PlaySound(TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON));
+            CloseSelfPanel();
+        }
+
+        /// <summary>
+        /// The hardware back key behaves like the Back button and is not passed on to other
+        /// handlers.
+        /// </summary>
+        public override BackKeyCodeResult OnBackKeyDown()
+        {
+            OnClickBack();
+            return BackKeyCodeResult.PROCESS_AND_BLOCK;
+        }
+    }
+}
