@@ -79,7 +79,7 @@ namespace Ixberex
                 {
                     if (SydaTia.Game.TDCreditJackpotItemTable.dataList[i].type == PropertyType.Coin.ToString())
                     {
-                        id = i;
+                        id = SydaTia.Game.TDCreditJackpotItemTable.dataList[i].id;
                         break;
                     }
                 }

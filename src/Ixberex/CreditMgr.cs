@@ -200,6 +200,8 @@ namespace Ixberex
 
         private void RegisterCreditsPanel_Common()
         {
+            UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditTopEntryPanel, null, "CreditPanels_Common/CreditTopEntryPanel/CreditTopEntryPanel", true);
+            UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditMainPanel, null, "CreditPanels_Common/CreditMainPanel/CreditMainPanel", true);
             UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditDrawPanel, null, "CreditPanels_Common/CreditDrawPanel/CreditDrawPanel", true);
             UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditBreakEggPanel, null, "CreditPanels_Common/CreditBreakEggPanel/CreditBreakEggPanel", true);
             UIDataTable.AddPanelData<CreditUI>(CreditUI.CreditServerConnectPanel, null, "CreditPanels_Common/CreditServerConnectPanel/CreditServerConnectPanel", true);

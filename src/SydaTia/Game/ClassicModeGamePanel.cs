@@ -136,6 +136,15 @@ namespace SydaTia.Game
                 m_GuideHand.SetActive(false);
                 TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditWheelPanel);
             });
+            m_RedPackBtn.onClick.AddListener(() =>
+            {
+                TSingleton<GameDataMgr>.S.GetPlayerInfoData().AddPowerRedpackClickCount();
+                if (m_PowerRedpackFull)
+                {
+                    TMonoSingleton<UIMgr>.S.OpenTopPanel(UIID.GetRedPackPanel, null, RedpackType.powerRedPack);
+                    TSingleton<GameDataMgr>.S.GetClassicModeData().ResetRedpackPower();
+                }
+            });
             
         }
             
@@ -156,6 +165,7 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register((int)EventID.OnStarItemClick, HandleEvent);
             TSingleton<EventSystem>.S.Register((int)EventID.OnWheelTaskUpdate, HandleEvent);
             TSingleton<EventSystem>.S.Register((int)EventID.OnAddDrawTimes, HandleEvent);
+            TSingleton<EventSystem>.S.Register((int)EventID.OnAddRedPackPower, HandleEvent);
             
         }
 
@@ -176,6 +186,7 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.UnRegister((int)EventID.OnStarItemClick, HandleEvent);
             TSingleton<EventSystem>.S.UnRegister((int)EventID.OnWheelTaskUpdate, HandleEvent);
             TSingleton<EventSystem>.S.UnRegister((int)EventID.OnAddDrawTimes, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnAddRedPackPower, HandleEvent);
         }
 
         void ShowMaskTips(bool show , bool clear = false)
@@ -192,6 +203,7 @@ namespace SydaTia.Game
             RegisterEvent();
             SetUI();
             SetBonusValueText();
+            RefreshRedpackPowerImg();
             m_SelectGridItem.Hide();
             TSingleton<MusicMgr>.S.PlayBgMusic("classic_mode_bgm");
             // Fills in the profile straight away, without waiting for the fetch event.
@@ -214,8 +226,8 @@ namespace SydaTia.Game
                 }
             }, 1f);
             // "idle_2" marks that some wheel task can still be claimed today, "idle_1" that none
-            // can.
-            m_ActBtn.GetComponentInChildren<SkeletonGraphic>().AnimationState.SetAnimation(0, CheckWheelTask()?"idle_2":"idle_1",true);
+            // can. The button was just hidden, so its skeleton is looked up among inactive objects.
+            m_ActBtn.GetComponentInChildren<SkeletonGraphic>(true).AnimationState.SetAnimation(0, CheckWheelTask()?"idle_2":"idle_1",true);
         }
 
         void SetUI()
@@ -363,8 +375,11 @@ namespace SydaTia.Game
                 case EventID.OnStarItemClick:
                     ShowMaskTips(false);
                     break;
+                case EventID.OnAddRedPackPower:
+                    RefreshRedpackPowerImg();
+                    break;
                 case EventID.OnWheelTaskUpdate:
-                    m_ActBtn.GetComponentInChildren<SkeletonGraphic>().AnimationState.SetAnimation(0, CheckWheelTask() ? "idle_2" : "idle_1", true);
+                    m_ActBtn.GetComponentInChildren<SkeletonGraphic>(true).AnimationState.SetAnimation(0, CheckWheelTask() ? "idle_2" : "idle_1", true);
                     if (m_ActBtn.gameObject.activeSelf && !PlayerPrefs.HasKey("firstcanopenact"))
                     {
                         PlayerPrefs.SetInt("firstcanopenact", 1);
@@ -568,6 +583,11 @@ namespace SydaTia.Game
         public bool IsSelectGridClosed()
         {
             return !m_SelectGridItem.gameObject.activeSelf;
+        }
+
+        public Transform guideObj
+        {
+            get { return m_GuideObj; }
         }
 
         public void SetGuideObjPos(Vector3 worldPos)

@@ -55,6 +55,7 @@ namespace SydaTia.Game {
 		}
 
 		public void Start() {
+			RecycleAllItems();
 			TMonoSingleton<ClassicModeMgr>.S.Mono().StartCoroutine(SpawnItemCor());
 		}
 
@@ -589,11 +590,12 @@ namespace SydaTia.Game {
 
 					#region 清除音效 , 检测是否能弹出红包
 
-					// Only a clear of two or more counts toward the bonus interval. The counter
-					// resets when a bonus is offered.
+					// Only a clear of two or more counts toward the bonus interval and adds one
+					// redpack power. The counter resets when a bonus is offered.
 					if (m_ClearGridItemCount >= 2) {
 						PlayClearSound(m_ClearGridItemCount);
 						m_ClearCount += 1;
+						TSingleton<GameDataMgr>.S.GetClassicModeData().AddRedpackPower(1);
 						if (m_ClearCount >= TSingleton<BonusMgr>.S.classicModeBonusInterval) {
 							m_ClearCount = 0;
 							ShowBonusItem();

@@ -142,6 +142,10 @@ namespace SydaTia.Game
                 }
 
                 HideSelfWithAnim();
+                if (TSingleton<GameWorldMgr>.S.CurrentMode == GamePlayMode.ClassicMode && TMonoSingleton<ClassicModeMgr>.S.IsLevelComplete)
+                {
+                    TMonoSingleton<ClassicModeMgr>.S.StartNextLevel();
+                }
             });
         }
 

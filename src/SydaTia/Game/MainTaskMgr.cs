@@ -87,8 +87,6 @@ namespace SydaTia.Game
 
         public void ClaimReward(TaskItem taskItem)
         {
-            // The claim is saved before searching, so the search from id 1 below no longer returns
-            // this task.
             TSingleton<GameDataMgr>.S.GetMainTaskData().OnTaskRewardClaimed(taskItem.GetId());
             taskItem.ClaimReward();
             
@@ -97,7 +95,10 @@ namespace SydaTia.Game
                 m_CurTaskList.Remove(taskItem);
             }
 
-            int nextTaskId = m_MainTaskData.GetFirstUnclaimedTaskId(1);
+            // The active tasks are the first unclaimed ids in ascending order, so the next one is
+            // searched past the last of them; a search from id 1 would add an active one again.
+            int fromId = m_CurTaskList.Count > 0 ? m_CurTaskList[m_CurTaskList.Count - 1].GetId() + 1 : 1;
+            int nextTaskId = m_MainTaskData.GetFirstUnclaimedTaskId(fromId);
             if (nextTaskId != -1)
             {
                 AddTask(nextTaskId);

@@ -104,6 +104,7 @@ namespace SydaTia.Game
         public void SetCoinNum(double num)
         {
             m_CoinNum = num;
+            coinNumStr = m_CoinNum.ToString();
             TSingleton<EventSystem>.S.Send<EventID>(EventID.OnAddCoinNum);
             SetDataDirty();
         }

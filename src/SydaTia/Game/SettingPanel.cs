@@ -78,6 +78,7 @@ namespace SydaTia.Game
         {
             base.OnPanelHideComplete();
             CloseSelfPanel();
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditSettingBack);
         }
     }
 }

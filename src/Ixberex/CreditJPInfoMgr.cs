@@ -1,0 +1,9 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Holder of the account balance info; the balance itself lives in CreditLocalData.strPt.
+    /// </summary>
+    public class CreditJPInfoMgr
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// What an OnCreditTaskTrigger asks CreditTaskMgr to check.
+    /// </summary>
+    public enum CreditTaskType
+    {
+        CheckSign,
+        CheckDrawCount,
+    }
+}

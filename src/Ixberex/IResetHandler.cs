@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Data that can be put back to its start values.
+    /// </summary>
+    public interface IResetHandler
+    {
+        void OnReset();
+    }
+}

@@ -1,0 +1,8 @@
+namespace SydaTia.Game
+{
+    public enum GuideID
+    {
+        ClassicModeClear = 1,
+        ClassicModeRedpack = 2,
+    }
+}

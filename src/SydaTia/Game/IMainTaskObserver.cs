@@ -1,0 +1,7 @@
+namespace SydaTia.Game
+{
+    public interface IMainTaskObserver
+    {
+        void OnTaskStateChanged(TaskItem task);
+    }
+}

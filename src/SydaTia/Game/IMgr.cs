@@ -1,0 +1,9 @@
+namespace SydaTia.Game
+{
+    /// <summary>
+    /// Marks a game manager.
+    /// </summary>
+    public interface IMgr
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace SydaTia.Game
+{
+    /// <summary>
+    /// Board state: taps are taken only in IDLE.
+    /// </summary>
+    public enum State
+    {
+        INIT,
+        IDLE,
+        DROPPING,
+    }
+}
