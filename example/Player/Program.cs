@@ -122,7 +122,7 @@ static class Program
 
     static void Show()
     {
-        foreach (var panel in Live().Where(m => m.GetType().Namespace != "UnityEngine.UI" && m.GetComponentsInChildren<Text>().Length > 0 && m.GetComponentInParent<Canvas>() != null))
+        foreach (var panel in Live().OfType<Ixberex.AbstractPanel>())
         {
             Console.WriteLine("[" + panel.GetType().Name + "]");
             for (var type = panel.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)

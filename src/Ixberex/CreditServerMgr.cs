@@ -114,8 +114,8 @@ namespace Ixberex
             data.headImgurl = reply.headImgUrl;
             data.wechatId = reply.wechatId;
             data.inviteCode = reply.inviteCode;
-            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
             UpdatePt(reply.coin);
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
         }
 
         private void UpdatePt(long coin)

@@ -76,10 +76,18 @@ namespace CreditServer
                     answer = Fail("参数错误");
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json; charset=utf-8";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                try
+                {
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "application/json; charset=utf-8";
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                catch (Exception e) when (e is HttpListenerException || e is IOException)
+                {
+                    // The client went away; only this answer is lost.
+                    answer += " (not delivered: " + e.Message + ")";
+                }
                 Console.WriteLine("{0:HH:mm:ss} {1} {2} {3} -> {4} {5}", DateTime.Now, request.HttpMethod, request.Url.AbsolutePath, body, status, answer);
             }
         }

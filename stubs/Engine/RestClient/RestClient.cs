@@ -13,6 +13,18 @@ namespace Proyecto26
     {
         private static readonly HttpClient s_Http = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
         private static readonly ConcurrentQueue<Action> s_Answers = new ConcurrentQueue<Action>();
+        /// <summary>
+        /// Counts EngineLoop.Reset calls: answers to requests made before one are dropped.
+        /// </summary>
+        private static int s_Generation;
+
+        /// <summary>
+        /// Called by EngineLoop.Reset.
+        /// </summary>
+        internal static void ResetAll()
+        {
+            s_Generation++;
+        }
 
         public static void Get(RequestHelper options, Action<RequestException, ResponseHelper> callback)
         {
@@ -35,10 +47,17 @@ namespace Proyecto26
             // Subscribing anew keeps exactly one subscription, also after EngineLoop.Reset.
             EngineLoop.onFrame -= Deliver;
             EngineLoop.onFrame += Deliver;
+            int generation = s_Generation;
             Task.Run(async () =>
             {
                 var result = await Send(options);
-                s_Answers.Enqueue(() => callback(result.Item1, result.Item2));
+                s_Answers.Enqueue(() =>
+                {
+                    if (generation == s_Generation)
+                    {
+                        callback(result.Item1, result.Item2);
+                    }
+                });
             });
         }
 
