@@ -8,6 +8,7 @@ namespace Ixberex
         public static void SetText(string text)
         {
             s_Text = text;
+            Log.i("[Clipboard] {0}", text);
         }
 
         public static string GetText()

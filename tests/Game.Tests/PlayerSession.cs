@@ -24,6 +24,8 @@ namespace Game.Tests
         readonly StringBuilder m_Out = new StringBuilder();
         int m_Read;
         public readonly string saveDir;
+        /// <summary>What the player printed while starting (the log of the game's start).</summary>
+        public readonly string started;
 
         public PlayerSession(string saveDir = null)
         {
@@ -34,7 +36,7 @@ namespace Game.Tests
             m_Player.OutputDataReceived += (s, e) => { lock (m_Out) m_Out.Append(e.Data).Append('\n'); };
             m_Player.Start();
             m_Player.BeginOutputReadLine();
-            Do();
+            started = Do();
         }
 
         /// <summary>Sends the commands and returns all the player printed for them.</summary>

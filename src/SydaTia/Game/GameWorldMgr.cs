@@ -12,6 +12,7 @@ namespace SydaTia.Game
 
         private GamePlayMode m_CurrentMode = GamePlayMode.None;
         private IPlayModeMgr m_PlayModeMgr;
+        private ClassicModeMgr m_ClassicModeMgr;
 
         public GamePlayMode CurrentMode
         {
@@ -25,23 +26,23 @@ namespace SydaTia.Game
 
         /// <summary>
         /// The first play builds the mode from its prefab (the tile templates are kept out of the
-        /// board) and deals a board; a later play reopens the same board.
+        /// board) and deals a board; a later play shows the board again and restarts it.
         /// </summary>
         public void PlayClassicMode()
         {
             m_CurrentMode = GamePlayMode.ClassicMode;
-            var mgr = Object.FindObjectOfType<ClassicModeMgr>();
-            if (mgr == null)
+            if (m_ClassicModeMgr == null)
             {
-                mgr = Object.Instantiate(Resources.Load<GameObject>(CLASSIC_MODE_PATH)).GetComponent<ClassicModeMgr>();
-                mgr.itemPrefabList.ForEach(item => item.SetActive(false));
-                mgr.itemPrefabListNew.ForEach(item => item.SetActive(false));
-                mgr.Init();
+                m_ClassicModeMgr = Object.Instantiate(Resources.Load<GameObject>(CLASSIC_MODE_PATH)).GetComponent<ClassicModeMgr>();
+                m_ClassicModeMgr.itemPrefabList.ForEach(item => item.SetActive(false));
+                m_ClassicModeMgr.itemPrefabListNew.ForEach(item => item.SetActive(false));
+                m_ClassicModeMgr.Init();
             }
             else
             {
-                SetPlayMode(mgr);
-                mgr.StartPlay();
+                m_ClassicModeMgr.gameObject.SetActive(true);
+                SetPlayMode(m_ClassicModeMgr);
+                m_ClassicModeMgr.StartPlay();
             }
             TSingleton<GameDataMgr>.S.GetClassicModeData().AddEnterCount();
         }
@@ -62,6 +63,11 @@ namespace SydaTia.Game
             {
                 m_PlayModeMgr.EndPlay();
                 m_PlayModeMgr = null;
+            }
+            // The board is hidden while home; its next play deals a new one.
+            if (m_ClassicModeMgr != null)
+            {
+                m_ClassicModeMgr.gameObject.SetActive(false);
             }
             m_CurrentMode = GamePlayMode.None;
             TMonoSingleton<UIMgr>.S.OpenPanel(UIID.MainGamePanel);

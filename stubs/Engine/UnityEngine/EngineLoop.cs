@@ -65,6 +65,7 @@ namespace UnityEngine
             Camera.s_Main = null;
             DG.Tweening.DOTween.ResetAll();
             HedgehogTeam.EasyTouch.EasyTouch.ResetAll();
+            Proyecto26.RestClient.ResetAll();
         }
 
         /// <summary>Calls the named method on every live MonoBehaviour that has it (e.g. OnApplicationQuit).</summary>

@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Tests that run the game's classes in this process share static state, so they run one at a time.</summary>
+    [CollectionDefinition("InProcess", DisableParallelization = true)]
+    public class InProcess
+    {
+    }
+}
