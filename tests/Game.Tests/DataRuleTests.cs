@@ -28,6 +28,7 @@ namespace Game.Tests
         {
             TSingleton<CreditServerMgr>.S.withdrawInfos.Clear();
             TSingleton<GameWorldMgr>.S.SetPlayMode(null);
+            TableLoader.LoadTables(new[] { TDWheelTaskTable.metaData });
             Directory.Delete(Application.persistentDataPath, true);
             Application.persistentDataPath = m_SaveDir;
             TSingleton<GameDataMgr>.S.Init();
@@ -71,6 +72,28 @@ namespace Game.Tests
             var old = new WheelActData { lstWheelTask = null };
             old.OnDataLoadFinished();
             Assert.Equal(new[] { 0, 1, 2, 3 }, old.lstWheelTask.Select(t => t.id));
+        }
+
+        /// <summary>A task's goal is the one for today's progress, the last once its daily times are used; -1 times: no limit.</summary>
+        [Fact]
+        public void WheelTaskGoalFollowsTodaysProgress()
+        {
+            TDWheelTaskTable.Parse(TableTests.Table("Id\tTaskName\tGoal\tTimes", "0\tfree\t\t1", "1\tad\t\t-1", "2\tclear\t1|3|5\t3"));
+            var wheel = TSingleton<GameDataMgr>.S.GetGameData().wheelData;
+            TDWheelTask free = TDWheelTaskTable.GetData(0), ad = TDWheelTaskTable.GetData(1), clear = TDWheelTaskTable.GetData(2);
+            Assert.Equal((0, 1), (free.GetTarGoal(), clear.GetTarGoal()));
+            wheel.SaveWheelTaskProgress(2);
+            Assert.Equal(3, clear.GetTarGoal());
+            Assert.Equal((3, -1), (clear.GetGoal(2), clear.GetGoal(4)));
+            wheel.SaveWheelTaskProgress(2);
+            wheel.SaveWheelTaskProgress(2);
+            Assert.True(clear.DailyChanceUseOut());
+            Assert.Equal(5, clear.GetTarGoal());
+            wheel.SaveWheelTaskProgress(0);
+            Assert.True(free.DailyChanceUseOut());
+            for (int i = 0; i < 5; i++)
+                wheel.SaveWheelTaskProgress(1);
+            Assert.False(ad.DailyChanceUseOut());
         }
 
         /// <summary>GameDataMgr writes only changed data; ShopData's defaults count as a change.</summary>

@@ -25,7 +25,7 @@ namespace Game.Tests
         }
 
         /// <summary>A table file: the lines joined.</summary>
-        internal static byte[] File(params string[] lines)
+        internal static byte[] Table(params string[] lines)
         {
             return Encoding.UTF8.GetBytes(string.Join("\n", lines));
         }
@@ -68,7 +68,7 @@ namespace Game.Tests
         [Fact]
         public void RewardRowsAreReadByColumnNameAndARepeatedDayIsLeftOut()
         {
-            var log = Logged(() => TDRewardTable.Parse(File("RandomRedpackProbability\tDay\tNote\tDailyRewardMax",
+            var log = Logged(() => TDRewardTable.Parse(Table("RandomRedpackProbability\tDay\tNote\tDailyRewardMax",
                 "0.5\t1\tx\t5", "\t2\t\t3", "", "0.9\t2\t\t9", "0.1\t3\t\t2")));
             Assert.Contains("[Error] Invaild,  TDRewardTable Id already exists 2", log);
             Assert.Equal(new[] { 1, 2, 3 }, TDRewardTable.dataList.Select(r => r.day));
@@ -82,7 +82,7 @@ namespace Game.Tests
         [Fact]
         public void RewardDayIsWhereTheLimitsAddUpToTheBalance()
         {
-            TDRewardTable.Parse(File("Day\tDailyRewardMax", "1\t5", "2\t3", "3\t2"));
+            TDRewardTable.Parse(Table("Day\tDailyRewardMax", "1\t5", "2\t3", "3\t2"));
             Assert.Equal(new[] { 1, 1, 2, 3, 10 }, new[] { 0f, 5f, 7f, 10f, 10.5f }.Select(TDRewardTable.GetIdByBonusValue));
         }
 
@@ -90,7 +90,7 @@ namespace Game.Tests
         [Fact]
         public void WheelPicksSlicesByWeight()
         {
-            TDWheelTable.Parse(File("Id\tWeight", "1\t0", "2\t10", "3\t0", "4\t5"));
+            TDWheelTable.Parse(Table("Id\tWeight", "1\t0", "2\t10", "3\t0", "4\t5"));
             UnityEngine.Random.InitState(3);
             var picks = Enumerable.Range(0, 300).Select(i => TSingleton<WheelMgr>.S.GetTarRewards()).ToList();
             Assert.Equal(new[] { 1, 3 }, picks.Distinct().OrderBy(i => i));
