@@ -134,7 +134,7 @@ static class Program
         if (tiles.Length == 0)
             return;
         int w = tiles.Max(m => (int)Cell(m, "posX")) + 1, h = tiles.Max(m => (int)Cell(m, "posY")) + 1;
-        Console.WriteLine("[board] x across, y up");
+        Console.WriteLine("[board] x across, y up; lower case: something to tap lies on the tile");
         for (int y = h - 1; y >= 0; y--)
         {
             var row = new char[w];
@@ -142,6 +142,9 @@ static class Program
             {
                 var tile = tiles.FirstOrDefault(m => (int)Cell(m, "posX") == x && (int)Cell(m, "posY") == y);
                 row[x] = tile == null ? '.' : Cell(tile, "itemType").ToString()[0];
+                // Something tappable lying on the tile (a bonus) shows the letter in lower case.
+                if (tile != null && tile.GetComponentsInChildren<Collider2D>().Length > 1)
+                    row[x] = char.ToLower(row[x]);
             }
             Console.WriteLine(y.ToString().PadLeft(2) + " " + new string(row));
         }

@@ -67,7 +67,7 @@ namespace Game.Tests
         public static char[,] Board(string output)
         {
             var lines = output.Split('\n');
-            int start = Array.LastIndexOf(lines, "[board] x across, y up");
+            int start = Array.FindLastIndex(lines, l => l.StartsWith("[board]"));
             var rows = lines.Skip(start + 1).TakeWhile(l => l.Length > 3 && char.IsDigit(l[1])).ToArray();
             var board = new char[rows[0].Length - 3, rows.Length];
             foreach (var row in rows)
