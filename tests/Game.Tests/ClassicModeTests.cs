@@ -34,14 +34,16 @@ namespace Game.Tests
             return group;
         }
 
+        /// <summary>The tiles on the board.</summary>
+        internal static IEnumerable<(int x, int y)> Cells(char[,] b)
+        {
+            return Enumerable.Range(0, b.Length).Select(n => (x: n / b.GetLength(1), y: n % b.GetLength(1))).Where(c => b[c.x, c.y] != '.');
+        }
+
         /// <summary>The first tile whose group satisfies ok.</summary>
         internal static (int x, int y) Find(char[,] b, Func<HashSet<(int x, int y)>, bool> ok)
         {
-            for (int x = 0; x < b.GetLength(0); x++)
-                for (int y = 0; y < b.GetLength(1); y++)
-                    if (b[x, y] != '.' && ok(Group(b, x, y)))
-                        return (x, y);
-            throw new InvalidOperationException("no such tile on the board");
+            return Cells(b).First(c => ok(Group(b, c.x, c.y)));
         }
 
         /// <summary>The columns bottom up (a gap shows as '.'; an empty column as "").</summary>
@@ -86,18 +88,25 @@ namespace Game.Tests
             throw new TimeoutException(text + " never showed");
         }
 
-        /// <summary>Taps the biggest group until no group is left and the level finishes.</summary>
-        internal static void PlayOut(PlayerSession game, string shown)
+        /// <summary>Taps the biggest group (closing a finished level's packet) until what "show" prints is done.</summary>
+        internal static string PlayUntil(PlayerSession game, string shown, Func<string, bool> done)
         {
-            for (int i = 0; i < 150 && !shown.Contains("Level finished"); i++)
+            for (int i = 0; i < 300 && !done(shown); i++)
             {
-                var board = PlayerSession.Board(shown);
-                var cells = board.Cast<char>().Select((c, n) => (x: n / board.GetLength(1), y: n % board.GetLength(1)))
-                    .Where(t => board[t.x, t.y] != '.').OrderByDescending(t => Group(board, t.x, t.y).Count).ToArray();
-                shown = cells.Length > 0 && Group(board, cells[0].x, cells[0].y).Count > 1
-                    ? game.Do($"tap {cells[0].x} {cells[0].y}", "wait 2", "show") : game.Do("wait 1", "show");
+                var board = shown.Contains("[board]") ? PlayerSession.Board(shown) : new char[0, 0];
+                var (x, y) = Cells(board).OrderByDescending(c => Group(board, c.x, c.y).Count).FirstOrDefault();
+                if (shown.Contains("[GetRedPackPanel]"))
+                    shown = game.Do("click GetRedPackPanel.m_CloseBtn", "wait 3", "show");
+                else
+                    shown = board.Length > 0 && Group(board, x, y).Count > 1 ? game.Do($"tap {x} {y}", "wait 2", "show") : game.Do("wait 1", "show");
             }
-            Assert.Contains("Level finished", shown);
+            Assert.True(done(shown));
+            return shown;
+        }
+
+        internal static string PlayOut(PlayerSession game)
+        {
+            return PlayUntil(game, game.Do(Classic), s => s.Contains("Level finished"));
         }
 
         [Fact]
@@ -135,8 +144,31 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// After every 3rd clear of two or more a bonus may come on a tile (30% a time on day 1; shown in lower case). A tap
+        /// on it takes the bonus, not the tile, and pays into the balance (the first packet's 8.8 unless a finished
+        /// level's packet took it).
+        /// </summary>
+        [Fact]
+        public void ABonusOnATilePaysIntoTheBalanceWhenTapped()
+        {
+            using var game = new PlayerSession();
+            var shown = PlayUntil(game, game.Do(Classic), s => s.Contains("[board]") && PlayerSession.Board(s).Cast<char>().Any(char.IsLower));
+            var board = PlayerSession.Board(shown);
+            var (x, y) = Cells(board).First(c => char.IsLower(board[c.x, c.y]));
+            Assert.Equal("￥0", PlayerSession.Text(shown, "m_BonusValueText"));
+            shown = game.Do($"tap {x} {y}", "wait 2", "show");
+            Assert.Contains("[Analytics] GameRedpackOpen", shown);
+            Assert.Equal(char.ToUpper(board[x, y]), PlayerSession.Board(shown)[x, y]);
+            var account = JsonNode.Parse(File.ReadAllText(Path.Combine(game.saveDir, "CreditLocalData.json")));
+            int points = int.Parse((string)account["strPt"]);
+            Assert.True(points > 0);
+            Assert.Equal("￥" + points / 100f, PlayerSession.Text(shown, "m_BonusValueText"));
+        }
+
+        /// <summary>
         /// Level 1's target is 1000 and the score carries on; the last level (100) stays. The finished board clears, the
-        /// level red packet is offered and closing it deals the next board.
+        /// level red packet is offered (once a day past today's limit, which keeps bonus items away) and closing it deals
+        /// the next board.
         /// </summary>
         [Theory]
         [InlineData(1, 999, "2")]
@@ -148,8 +180,9 @@ namespace Game.Tests
             {
                 d["classicModeData"]["level"] = level;
                 d["classicModeData"]["score"] = score;
+                d["playerInfoData"]["dailyBonusValue"] = "20";
             });
-            PlayOut(game, game.Do(Classic));
+            PlayOut(game);
             Until(game, "[GetRedPackPanel]");
             var shown = game.Do("click GetRedPackPanel.m_CloseBtn", "wait 3", "show");
             Assert.Equal(next, PlayerSession.Text(shown, "m_LevelText"));

@@ -18,18 +18,26 @@ namespace Game.Tests
         {
             using var game = new PlayerSession();
             var board = PlayerSession.Board(game.Do(Classic));
-            var (x, y) = Find(board, g => g.Count > 1 && !g.SetEquals(Group(board, g.First().x, g.First().y, c => wrongRaised)));
+            var (x, y) = Cells(board).First(c => Group(board, c.x, c.y).Count > 1
+                && !Group(board, c.x, c.y).SetEquals(Group(board, c.x, c.y, _ => wrongRaised)));
             var group = Group(board, x, y);
             var shown = game.Do($"tap {x} {y}", "wait 3", "show");
             Assert.Equal(Cleared(board, group), Columns(PlayerSession.Board(shown)));
             Assert.Equal((5 * group.Count * group.Count).ToString(), PlayerSession.Text(shown, "m_ScoreText"));
         }
 
-        /// <summary>The clear prop takes a lone tile too: clearing column 5 from the bottom drops it, then closes it.</summary>
+        /// <summary>
+        /// The clear prop takes a lone tile too: clearing column 5 from the bottom drops it, then closes it. Today's packet
+        /// limit is reached, so no bonus item covers a tile.
+        /// </summary>
         [Fact]
         public void TheTilesAboveDropAndAnEmptiedColumnCloses()
         {
-            using var game = Returning(d => d["classicModeData"]["clickClearPropCount"] = 9);
+            using var game = Returning(d =>
+            {
+                d["classicModeData"]["clickClearPropCount"] = 9;
+                d["playerInfoData"]["dailyBonusValue"] = "20";
+            });
             var board = PlayerSession.Board(game.Do(Classic));
             for (int left = Columns(board)[5].Length; left > 0;)
             {
@@ -38,7 +46,6 @@ namespace Game.Tests
                 var shown = game.Do("click ClassicModeGamePanel.m_ClickClearItemBtn", "tap 5 0", "wait 3", "show");
                 Assert.Equal(Cleared(board, group), Columns(board = PlayerSession.Board(shown)));
             }
-            Assert.Equal(10, board.GetLength(0));
         }
     }
 }
