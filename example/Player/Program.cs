@@ -120,15 +120,25 @@ static class Program
         EasyTouch.Tap(Camera.main.WorldToScreenPoint(tile.transform.position));
     }
 
+    static System.Collections.Generic.IEnumerable<(string name, string text)> Texts(MonoBehaviour owner)
+    {
+        for (var type = owner.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (field.GetValue(owner) is Text text && text != null && text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
+                    yield return (field.Name, text.text);
+    }
+
     static void Show()
     {
         foreach (var panel in Live().OfType<Ixberex.AbstractPanel>())
         {
             Console.WriteLine("[" + panel.GetType().Name + "]");
-            for (var type = panel.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (field.GetValue(panel) is Text text && text != null && text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
-                        Console.WriteLine("  " + field.Name + ": " + text.text);
+            foreach (var (name, text) in Texts(panel))
+                Console.WriteLine("  " + name + ": " + text);
+            // The rows and items of the panel (list cells, task rows), a line each.
+            foreach (var item in panel.GetComponentsInChildren<MonoBehaviour>())
+                if (!(item is Ixberex.AbstractPanel) && item.GetType().Assembly != typeof(Text).Assembly && Texts(item).Any())
+                    Console.WriteLine("    " + item.GetType().Name + ": " + string.Join(" | ", Texts(item).Select(t => t.text)));
         }
         var tiles = Tiles();
         if (tiles.Length == 0)
