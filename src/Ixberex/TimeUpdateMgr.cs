@@ -24,11 +24,6 @@ namespace Ixberex
             }
         }
 
-        public void RemoveObserver(ITimeObserver observer)
-        {
-            m_Observers.Remove(observer);
-        }
-
         private void OnTick(int count)
         {
             ITimeObserver[] observers = m_Observers.ToArray();

@@ -1,19 +1,11 @@
-// Stand-in for the UniClipboard plugin: the system clipboard, kept in memory.
+// Stand-in for the UniClipboard plugin: the system clipboard; what is copied goes to the log.
 namespace Ixberex
 {
     public static class UniClipboard
     {
-        private static string s_Text = "";
-
         public static void SetText(string text)
         {
-            s_Text = text;
             Log.i("[Clipboard] {0}", text);
-        }
-
-        public static string GetText()
-        {
-            return s_Text;
         }
     }
 }

@@ -9,6 +9,5 @@ namespace UnityEngine
         public static void LogWarning(object message) => Console.WriteLine("[Warn] " + message);
         public static void LogError(object message) => Console.WriteLine("[Error] " + message);
         public static void LogException(Exception e) => Console.WriteLine("[Error] " + e);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
     }
 }

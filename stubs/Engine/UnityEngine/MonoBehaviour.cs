@@ -22,6 +22,5 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => Coroutine.Stop(this, routine, null);
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(this, null, routine);
-        public void StopAllCoroutines() => Coroutine.Stop(this, null, null);
     }
 }

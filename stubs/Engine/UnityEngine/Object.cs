@@ -74,10 +74,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (Object o in EngineLoop.FindAll(typeof(T)))
