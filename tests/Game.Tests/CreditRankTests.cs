@@ -19,7 +19,8 @@ namespace Game.Tests
                 "click CreditPopPrizePanel.m_Coins[4].m_BtnCoin", "wait 2", "click CreditMainPanel.m_BtnRank", "wait 2", "show");
             var rows = shown.Split('\n').Where(l => l.StartsWith("    CreditRankItemBase: ") && !l.EndsWith("| -"))
                 .Select(l => l.Substring(24).Split(" | ")).ToArray();
-            Assert.Equal(new[] { "小鹿", "阿星" }, rows.Take(2).Select(r => r[1]));
+            Assert.Contains(rows, r => r[1] == "小鹿" && r[2] == "1880");
+            Assert.Contains(rows, r => r[1] == "阿星" && r[2] == "960");
             Assert.Equal(rows.Select(r => long.Parse(r[2])).OrderByDescending(v => v), rows.Select(r => long.Parse(r[2])));
             var name = JsonDocument.Parse(File.ReadAllText(Path.Combine(game.saveDir, "CreditLocalData.json"))).RootElement.GetProperty("nickname").GetString();
             var mine = rows.Single(r => r[1] == name);
