@@ -1,4 +1,4 @@
-// Stand-in for the game's server: guests and their points, missions, withdrawals, ranking, WeChat binding and the remote config (/v1/kv), kept in memory.
+// Stand-in for the game's server: guests and their points, missions, withdrawals, ranking, WeChat binding, invite codes and the remote config (/v1/kv); users kept in a file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,10 @@ namespace CreditServer
         public string inviteCode;
         public long coin;
         public string signDay = "";
+        /// <summary>
+        /// The id of the user whose invite code this user bound; empty until then.
+        /// </summary>
+        public string inviter = "";
         public Dictionary<string, Uses> uses = new Dictionary<string, Uses>();
     }
 
@@ -36,14 +40,17 @@ namespace CreditServer
     /// <summary>
     /// Answers POST requests with a JSON body naming the user ("userId") with
     /// {"code":0,"msg":..,"coin":points,...}, or code 1 and the reason; GET /v1/kv/{app}/{channel}/{key}
-    /// with the value from values.json. One request at a time; one line printed per request.
+    /// with the value from values.json. One request at a time; one line printed per request. The users are read from
+    /// the file named by the second argument (if any) at the start, and written to it after each request that changes one.
     /// </summary>
     static class Program
     {
-        static readonly JsonSerializerOptions s_Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        static readonly JsonSerializerOptions s_Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
         static readonly Random s_Random = new Random();
-        static readonly Dictionary<string, User> s_Users = new Dictionary<string, User>();
+        static Dictionary<string, User> s_Users = new Dictionary<string, User>();
         static JsonNode s_Values;
+        static string s_UsersFile;
+        static string s_SavedUsers;
 
         static string Today
         {
@@ -54,6 +61,12 @@ namespace CreditServer
         {
             string port = args.Length > 0 ? args[0] : "5080";
             s_Values = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "values.json")));
+            s_UsersFile = args.Length > 1 ? args[1] : null;
+            if (s_UsersFile != null && File.Exists(s_UsersFile))
+            {
+                s_SavedUsers = File.ReadAllText(s_UsersFile);
+                s_Users = JsonSerializer.Deserialize<Dictionary<string, User>>(s_SavedUsers, s_Json);
+            }
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -75,6 +88,7 @@ namespace CreditServer
                     status = 400;
                     answer = Fail("参数错误");
                 }
+                SaveUsers();
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
                 try
                 {
@@ -89,6 +103,19 @@ namespace CreditServer
                     answer += " (not delivered: " + e.Message + ")";
                 }
                 Console.WriteLine("{0:HH:mm:ss} {1} {2} {3} -> {4} {5}", DateTime.Now, request.HttpMethod, request.Url.AbsolutePath, body, status, answer);
+            }
+        }
+
+        /// <summary>
+        /// Writes the users to the file when they differ from what it holds.
+        /// </summary>
+        static void SaveUsers()
+        {
+            string users = JsonSerializer.Serialize(s_Users, s_Json);
+            if (s_UsersFile != null && users != s_SavedUsers)
+            {
+                File.WriteAllText(s_UsersFile, users);
+                s_SavedUsers = users;
             }
         }
 
@@ -124,6 +151,8 @@ namespace CreditServer
                     return Ok(GetUser(userId), new JsonObject { ["options"] = s_Values["withdraw"].DeepClone() });
                 case "/withdraw/api/v1/request_wxpay_withdraw":
                     return Withdraw(GetUser(userId), (string)fields["missionId"]);
+                case "/invitation/api/v1/bind_invitation_code":
+                    return BindInvite(GetUser(userId), (string)fields["inviteCode"]);
                 case "/app_login/api/v1/user_ranking":
                     return Ranking(GetUser(userId), (int)fields["count"], (bool)fields["withSelf"], (string)fields["rankBy"]);
             }
@@ -132,7 +161,7 @@ namespace CreditServer
         }
 
         /// <summary>
-        /// A user id it does not know (the server started anew) becomes a new guest with that id.
+        /// A user id it does not know (its users file was deleted) becomes a new guest with that id.
         /// </summary>
         static User GetUser(string id)
         {
@@ -162,6 +191,30 @@ namespace CreditServer
             user.wechatId = "openid_" + code;
             user.wxNickname = "微信用户" + user.id.Substring(user.id.Length - 4);
             return Ok(user, null);
+        }
+
+        /// <summary>
+        /// Binds the user, once, to the user who holds the invite code and pays the remote config's invitation bonus.
+        /// </summary>
+        static string BindInvite(User user, string code)
+        {
+            var inviter = s_Users.Values.FirstOrDefault(u => u.inviteCode == code);
+            if (inviter == null)
+            {
+                return Fail("邀请码不存在");
+            }
+            if (inviter == user)
+            {
+                return Fail("不能填写自己的邀请码");
+            }
+            if (user.inviter != "")
+            {
+                return Fail("已经填写过邀请码啦");
+            }
+            long bonus = (long)s_Values["kv"]["all"]["invitation"]["bonus"];
+            user.inviter = inviter.id;
+            user.coin += bonus;
+            return Ok(user, new JsonObject { ["msg"] = "绑定成功,获得新人红包", ["amount"] = bonus });
         }
 
         static string MissionInfo(User user)

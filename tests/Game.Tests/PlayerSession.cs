@@ -11,13 +11,14 @@ namespace Game.Tests
 {
     /// <summary>
     /// Runs example/Player as a user would, on its own saved data, against the server stand-in on 127.0.0.1:5080
-    /// (the address src/Resources/Config/CreditHttpConfig names), which starts once for the whole run.
+    /// (the address src/Resources/Config/CreditHttpConfig names), which starts once for the whole run on its own users file.
     /// </summary>
     public sealed class PlayerSession : IDisposable
     {
         static readonly string s_Root = FindRoot();
         static readonly string s_Config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
         static Process s_Server;
+        static readonly string s_UsersFile = Path.Combine(Directory.CreateTempSubdirectory("credit-server-").FullName, "users.json");
         static readonly object s_Lock = new object();
 
         readonly Process m_Player;
@@ -111,23 +112,40 @@ namespace Game.Tests
             {
                 if (s_Server != null)
                     return;
-                s_Server = Start("stubs/CreditServer/bin/" + s_Config + "/net10.0/CreditServer.dll", "5080");
-                s_Server.Start();
-                s_Server.BeginOutputReadLine();
+                s_Server = RunServer();
                 AppDomain.CurrentDomain.ProcessExit += (s, e) => s_Server.Kill();
-                for (int i = 0; i < 100; i++)
+            }
+        }
+
+        /// <summary>Stops the server stand-in and starts it again on the same users file, as a second start.sh does.</summary>
+        public static void RestartServer()
+        {
+            lock (s_Lock)
+            {
+                s_Server.Kill();
+                s_Server.WaitForExit();
+                s_Server = RunServer();
+            }
+        }
+
+        static Process RunServer()
+        {
+            var server = Start("stubs/CreditServer/bin/" + s_Config + "/net10.0/CreditServer.dll", "5080 " + s_UsersFile);
+            server.Start();
+            server.BeginOutputReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try
                 {
-                    try
-                    {
-                        new TcpClient("127.0.0.1", 5080).Dispose();
-                        return;
-                    }
-                    catch (SocketException)
-                    {
-                        Thread.Sleep(100);
-                    }
+                    new TcpClient("127.0.0.1", 5080).Dispose();
+                    break;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
                 }
             }
+            return server;
         }
 
         static string FindRoot()
