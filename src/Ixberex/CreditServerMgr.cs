@@ -8,7 +8,7 @@ namespace Ixberex
 {
     /// <summary>
     /// Client of the game's server (CreditHttpConfig.baseUrl): the guest account and its points,
-    /// missions, withdrawals and the ranking. Answers update CreditLocalData and are announced
+    /// missions, withdrawals, the ranking and invite codes. Answers update CreditLocalData and are announced
     /// with CreditEventIDs. Every request names the user by its id.
     /// </summary>
     public class CreditServerMgr : TSingleton<CreditServerMgr>
@@ -170,6 +170,18 @@ namespace Ixberex
         public void BindUserWechat(string appid, string code)
         {
             Post<UserReply>(CreditHttpApiPath.BIND_SNS, new JsonObject { ["appid"] = appid, ["code"] = code }, 0, ApplyUser, ShowError);
+        }
+
+        /// <summary>
+        /// Binds a friend's invite code to the user: the answer's message is shown, and on success the points it paid.
+        /// </summary>
+        public void BindInviteCode(string inviteCode)
+        {
+            Post<Reply>(CreditHttpApiPath.BIND_INVITE, new JsonObject { ["inviteCode"] = inviteCode }, 0, reply =>
+            {
+                UpdatePt(reply.coin);
+                TSingleton<FloatMessage>.S.ShowMsg(reply.msg);
+            }, ShowError);
         }
 
         /// <summary>

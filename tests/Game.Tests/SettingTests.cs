@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 using Xunit;
 
@@ -8,7 +7,7 @@ namespace Game.Tests
     public class SettingTests
     {
         [Fact]
-        public void SettingsOpenTheLinksSaveTheSoundSwitchShowTheVersionAndOfferLogout()
+        public void SettingsOpenTheLinksSaveTheSoundSwitchShowTheVersionAndTheLogoutAgreement()
         {
             using var game = new PlayerSession();
             var shown = game.Do("click MainGamePanel.m_ClassicModeBtn", "wait 2", "click ClassicModeGamePanel.m_InfoBtn",
@@ -21,8 +20,10 @@ namespace Game.Tests
             var prefs = JsonDocument.Parse(File.ReadAllText(Path.Combine(game.saveDir, "prefs.json"))).RootElement.GetProperty("ints");
             Assert.Equal(0, prefs.GetProperty("audio_sound_enable").GetInt32());
             Assert.Contains("the button does not respond", game.Do("click SettingPanel.m_SoundOnBtn"));
-            var logout = game.Do("click SettingPanel.m_LogOutBtn", "show");
-            Assert.Equal(shown.Split('\n').Count(l => l == "[AbstractPanel]") + 1, logout.Split('\n').Count(l => l == "[AbstractPanel]"));
+            var logout = game.Do("click SettingPanel.m_LogOutBtn", "click CreditLogoutPanel.m_BtnAgreement", "click CreditLogoutPanel.m_BtnClose", "show");
+            Assert.Contains("[OpenURL] http://127.0.0.1:5080/agreement/logout", logout);
+            Assert.DoesNotContain("[CreditLogoutPanel]", logout);
+            Assert.Contains("[SettingPanel]", logout);
         }
     }
 }
