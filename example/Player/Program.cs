@@ -124,8 +124,14 @@ static class Program
     {
         for (var type = owner.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
             foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (field.GetValue(owner) is Text text && text != null && text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
-                    yield return (field.Name, text.text);
+            {
+                // A Text field, or each element of a Text array or list as m_Field[i].
+                var value = field.GetValue(owner);
+                var texts = value as System.Collections.Generic.IList<Text> ?? new[] { value as Text };
+                for (int i = 0; i < texts.Count; i++)
+                    if (texts[i] != null && texts[i].gameObject.activeInHierarchy && !string.IsNullOrEmpty(texts[i].text))
+                        yield return (texts == value ? field.Name + "[" + i + "]" : field.Name, texts[i].text);
+            }
     }
 
     static void Show()

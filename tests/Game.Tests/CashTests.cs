@@ -47,13 +47,15 @@ namespace Game.Tests
             Assert.Equal("余额不足", PlayerSession.Text(refused, "m_TxtMsg"));
         }
 
-        /// <summary>The home's claim button opens the withdraw tiers: 10.00 is refused by the server, 0.30 is paid.</summary>
+        /// <summary>The home's claim button opens the withdraw tiers with their amounts: 10.00 is refused by the server, 0.30 is paid.</summary>
         [Fact]
         public void HomeClaimOpensTheWithdrawTiers()
         {
             using var game = new PlayerSession();
             game.Do(s_ThirtyCents.Concat(new[] { "click CreditTaskPanel.m_BtnClose", "click CreditMainPanel.m_BtnClose" }).ToArray());
-            Assert.Equal("￥0.30", PlayerSession.Text(game.Do("click MainGamePanel.m_ClaimBtn", "show"), "m_TxtPt"));
+            var tiers = game.Do("click MainGamePanel.m_ClaimBtn", "show");
+            Assert.Equal("￥0.30", PlayerSession.Text(tiers, "m_TxtPt"));
+            Assert.Equal(new[] { "0.3元", "0.5元", "1元", "10元" }, Enumerable.Range(0, 4).Select(i => PlayerSession.Text(tiers, $"m_TxtTiers[{i}]")));
             var refused = game.Do("click CreditWithdrawPanel.m_BtnTiers[3]", "wait 1", "click CreditWithdrawPanel.m_BtnTiers[3]", "wait 1", "show");
             Assert.Contains("[FloatMessage] 请先绑定微信！", refused);
             Assert.Equal("余额不足", PlayerSession.Text(refused, "m_TxtMsg"));

@@ -4,13 +4,16 @@ namespace Game.Tests
 {
     public class CreditTaskTests
     {
-        /// <summary>The daily login task (first daily row) is done at once; the achievement tab hides the daily rows.</summary>
+        /// <summary>The panel opens on the daily rows; the daily login task (first daily row) is done at once; the achievement
+        /// tab hides the daily rows.</summary>
         [Fact]
         public void TheTabsSwitchTheRowsAndAClaimCreditsThePoints()
         {
             using var game = new PlayerSession();
-            var hidden = game.Do("click CreditTopEntryPanel.m_BtnEnter", "click CreditMainPanel.m_BtnTask",
-                "toggle CreditTaskPanel.m_ToggleAchieve on", "click CreditTaskPanel.m_GroupDaily.m_LstItems[0].m_BtnGet");
+            var first = game.Do("click CreditTopEntryPanel.m_BtnEnter", "click CreditMainPanel.m_BtnTask", "show");
+            Assert.Contains("每日登录", first);
+            Assert.DoesNotContain("抽奖达人", first);
+            var hidden = game.Do("toggle CreditTaskPanel.m_ToggleAchieve on", "click CreditTaskPanel.m_GroupDaily.m_LstItems[0].m_BtnGet");
             Assert.Contains("the button does not respond", hidden);
             var claimed = game.Do("toggle CreditTaskPanel.m_ToggleDaily on", "click CreditTaskPanel.m_GroupDaily.m_LstItems[0].m_BtnGet",
                 "wait 2", "show");

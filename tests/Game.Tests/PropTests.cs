@@ -8,7 +8,7 @@ namespace Game.Tests
     /// <summary>The classic props: refresh, clear and change colour, and the ad that gives one more.</summary>
     public class PropTests
     {
-        /// <summary>A count that falls to 0 shows blank (the "+" badge instead).</summary>
+        /// <summary>A count that falls to 0 shows blank (the "+" badge instead); the tip shows only while a tile is being picked.</summary>
         [Fact]
         public void EachPropIsSpentAndChangesTheBoardAsItSays()
         {
@@ -20,6 +20,7 @@ namespace Game.Tests
             var shown = game.Do(Classic);
             var board = PlayerSession.Board(shown);
             Assert.Equal("1", PlayerSession.Text(shown, "m_RefreshPropText"));
+            Assert.Null(PlayerSession.Text(shown, "m_TxtTipInfo"));
 
             shown = game.Do("click ClassicModeGamePanel.m_RefreshItemBtn", "wait 1", "show");
             var refreshed = PlayerSession.Board(shown);
@@ -33,9 +34,11 @@ namespace Game.Tests
             Assert.Equal(Cleared(board, new HashSet<(int x, int y)> { lone }), Columns(board = PlayerSession.Board(shown)));
 
             char colour = "BGPRY".First(c => c != board[0, 0]);
-            shown = game.Do("click ClassicModeGamePanel.m_ClickChangeColorBtn", "tap 0 0",
-                $"click ClassicModeGamePanel.m_SelectGridItem.m_ColorBtns[{"BGPRY".IndexOf(colour)}]", "wait 1", "show");
+            shown = game.Do("click ClassicModeGamePanel.m_ClickChangeColorBtn", "show");
+            Assert.Equal("请选择一个要变化颜色的六边星星", PlayerSession.Text(shown, "m_TxtTipInfo"));
+            shown = game.Do("tap 0 0", $"click ClassicModeGamePanel.m_SelectGridItem.m_ColorBtns[{"BGPRY".IndexOf(colour)}]", "wait 1", "show");
             Assert.Null(PlayerSession.Text(shown, "m_ClickChangeText"));
+            Assert.Null(PlayerSession.Text(shown, "m_TxtTipInfo"));
             board[0, 0] = colour;
             Assert.Equal(Columns(board), Columns(PlayerSession.Board(shown)));
         }

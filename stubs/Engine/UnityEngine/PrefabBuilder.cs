@@ -9,8 +9,9 @@ namespace UnityEngine
 {
     /// <summary>
     /// A spec with "type" is a ScriptableObject with "fields"; otherwise a prefab template (outside the scene) whose root
-    /// gets "components", "children" (specs with a "name") and "fields". A field given a string gets a child with that
-    /// component type, an object a child built from it, a number (array/List) that many blank children. Serialized fields
+    /// gets "components", "children" (specs with a "name"), "fields" and "active" (false: starts hidden). A field given a
+    /// string gets a child with that component type, or with "/a/b" the object built before it at that path from the
+    /// root, an object a child built from it, a number (array/List) that many blank children. Serialized fields
     /// of game components that the spec leaves out are filled: an object reference with the nearest ancestor's component
     /// of a game type, else a blank child named as the field; an array/List empty; a serializable class new.
     /// </summary>
@@ -53,6 +54,10 @@ namespace UnityEngine
 
         static void Fill(GameObject go, JsonElement spec)
         {
+            if (spec.TryGetProperty("active", out JsonElement active))
+            {
+                go.m_ActiveSelf = active.GetBoolean();
+            }
             if (spec.TryGetProperty("components", out JsonElement comps))
             {
                 foreach (JsonElement c in comps.EnumerateArray())
@@ -104,7 +109,8 @@ namespace UnityEngine
             }
             if (Serialization.IsObjectRef(ft))
             {
-                return Pick(Child(owner, field, v), ft);
+                bool path = v.ValueKind == JsonValueKind.String && v.GetString().StartsWith("/");
+                return Pick(path ? owner.transform.root.Find(v.GetString().Substring(1)).gameObject : Child(owner, field, v), ft);
             }
             Type elem = Serialization.ElementType(ft);
             if (elem == null || !Serialization.IsObjectRef(elem))

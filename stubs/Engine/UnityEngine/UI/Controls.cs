@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI controls (UnityEngine.UI Selectable, Button, Toggle, InputField, ScrollRect, CanvasScaler).
+// Stand-in for Unity's UI controls (UnityEngine.UI Selectable, Button, Toggle, ToggleGroup, InputField, ScrollRect, CanvasScaler).
 using System;
 using UnityEngine.Events;
 
@@ -30,7 +30,9 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged { get; } = new ToggleEvent();
 
-        /// <summary>Setting a new value raises onValueChanged.</summary>
+        public ToggleGroup group { get; set; }
+
+        /// <summary>Setting a new value raises onValueChanged; turning on first turns off the other toggles of its group.</summary>
         public bool isOn
         {
             get => m_IsOn;
@@ -39,10 +41,25 @@ namespace UnityEngine.UI
                 if (m_IsOn != value)
                 {
                     m_IsOn = value;
+                    if (value && group != null)
+                    {
+                        foreach (Toggle other in group.transform.root.GetComponentsInChildren<Toggle>(true))
+                        {
+                            if (other != this && other.group == group)
+                            {
+                                other.isOn = false;
+                            }
+                        }
+                    }
                     onValueChanged.Invoke(value);
                 }
             }
         }
+    }
+
+    /// <summary>The group that its toggles name: one of them is on at a time.</summary>
+    public class ToggleGroup : MonoBehaviour
+    {
     }
 
     public class InputField : Selectable
