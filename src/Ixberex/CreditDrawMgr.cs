@@ -35,8 +35,15 @@ namespace Ixberex
             return i;
           }
           else if (rec.limited) {
-            // A limited item is never returned; the whole draw is rolled again instead.
-            return GetRandomTarId();
+            // A limited item is never returned; the whole draw is rolled again while a weighted
+            // item is still open. Once every one is limited the draw falls back to index 0.
+            for (var j=0; j< m_LstWeights.Count; j++) {
+              SydaTia.Game.CreditDrawItemRecorder open = DataClassHandler<CreditLocalData>.data.drawData.GetRecord(j);
+              if (m_LstWeights[j] > (j > 0 ? m_LstWeights[j - 1] : 0) && (open == null || !open.limited)) {
+                return GetRandomTarId();
+              }
+            }
+            break;
           }
         }
       }

@@ -62,6 +62,8 @@ namespace Ixberex
                 m_Headers["Content-Encoding"] = "gzip";
             }
 
+            // A repeated Init registers a fresh set of handlers in place of the old ones.
+            m_LstHandlers.Clear();
             // Handlers under "all" read shared config. Handlers under this id read config for the
             // current SDK channel.
             var sdkChannelId = CustomExtensions.GetSDKChannel();

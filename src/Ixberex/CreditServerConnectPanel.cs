@@ -32,7 +32,7 @@ namespace Ixberex
         protected override void OnClose()
         {
             base.OnClose();
-            DOTween.Kill(m_ImgLoading);
+            DOTween.Kill(m_ImgLoading.transform);
         }
 
         private void OnConnectTimeout(int count)
@@ -55,7 +55,7 @@ namespace Ixberex
         private void OnCreditWithdrawProgressed(int key, params object[] args)
         {
             TSingleton<FloatMessage>.S.ShowMsg(TDCreditLanguageTable.GetFormat("withdraw_succ"));
-            DOTween.Kill(m_ImgLoading);
+            DOTween.Kill(m_ImgLoading.transform);
             CleanTimer();
             CloseSelfPanel();
         }
@@ -67,7 +67,7 @@ namespace Ixberex
                 // The error text arrives URI-escaped and is unescaped before display. An error
                 // with no arguments leaves the panel waiting for the timeout.
                 TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel,null,string.Format("{0}", System.Uri.UnescapeDataString(args[0].ToString()))); 
-                DOTween.Kill(m_ImgLoading);
+                DOTween.Kill(m_ImgLoading.transform);
                 CleanTimer();
                 CloseSelfPanel();
             }

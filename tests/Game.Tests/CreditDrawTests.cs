@@ -71,12 +71,14 @@ namespace Game.Tests
             Assert.Equal(1, Draws.GetRecord(1).count);
         }
 
+        /// <summary>A rule at its limit is not drawn again; once every rule is, the draw falls back to the first.</summary>
         [Fact]
         public void ARuleAtItsLimitIsNotDrawnAgain()
         {
-            Rules("0 10 1 1", "1 20 1 0");
+            Rules("0 10 1 1", "1 20 1 20");
             Draws.AddDrawRecord(0);
             Assert.All(Enumerable.Range(0, 20), i => Assert.Equal(1, TSingleton<CreditDrawMgr>.S.GetRandomTarId()));
+            Assert.Equal(0, TSingleton<CreditDrawMgr>.S.GetRandomTarId());
         }
 
         [Theory]

@@ -57,5 +57,14 @@ namespace Game.Tests
             Assert.Equal(new[] { 3, 4, 5 }, tasks.Select(t => t.GetId()));
             Assert.All(TSingleton<GameDataMgr>.S.GetMainTaskData().finishedTaskList, t => Assert.True(t.isRewardClaimed));
         }
+
+        /// <summary>No facility is built here, so a facility level task ("3_12": facility 3 at level 12) stands at 0.</summary>
+        [Fact]
+        public void AFacilityLevelTaskHasNoProgress()
+        {
+            var checker = new FacilityLevelChecker();
+            checker.Init("3_12");
+            Assert.Equal(("0", "12", 0f), (checker.GetCurrentValue(), checker.GetTargetValue(), checker.GetProgressPercent()));
+        }
     }
 }

@@ -43,6 +43,8 @@ namespace Game.Tests
             info.AddDiamondNum(-5);
             info.AddDailyWheelChance(-1);
             Assert.Equal((0d, "0", 0, 0), (info.GetCoinNum(), info.coinNumStr, info.diamondNum, info.wheelDailyChance));
+            info.SetCoinNum(42);
+            Assert.Equal("42", info.coinNumStr);
         }
 
         /// <summary>A new day moves the day on within 1..30, clears the daily counts and gives one wheel chance.</summary>

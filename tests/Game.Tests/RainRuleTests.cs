@@ -75,6 +75,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Closed in its countdown, the rain neither starts nor ends; played out (3 s of countdown, 15 s of rain), it
+        /// ends with no packet in the scene and none still falling.
+        /// </summary>
+        [Fact]
+        public void TheRainStopsWhenClosedAndLeavesNothingFallingWhenItEnds()
+        {
+            var closed = Open<RedPacRainPanel>();
+            Field<Button>(closed, "m_BtnStart").onClick.Invoke();
+            Run(1);
+            Field<Button>(closed, "m_BtnClose").onClick.Invoke();
+            Run(10);
+            Assert.Empty(Field<List<RedPackItem>>(closed, "m_LstRedpackInScene"));
+
+            var panel = Open<RedPacRainPanel>();
+            var items = Field<List<RedPackItem>>(panel, "m_LstRedpackInScene");
+            Field<Button>(panel, "m_BtnStart").onClick.Invoke();
+            Run(18);
+            var falling = items.Select(i => i.transform).ToArray();
+            Run(2);
+            Assert.Empty(items);
+            var positions = falling.Select(t => t.localPosition).ToArray();
+            Run(1);
+            Assert.Equal(positions, falling.Select(t => t.localPosition));
+        }
+
         /// <summary>The result shows a star past 5, 15 and 25 points, and pays x0.5, x1, x1.5 or x2 of the packet.</summary>
         [Theory]
         [InlineData(5, 0, "0.5", 440)]

@@ -23,6 +23,23 @@ namespace Game.Tests
             Assert.Equal("￥0.00", PlayerSession.Text(shown, "m_TxtPt"));
         }
 
+        /// <summary>The wait screen's spinner turns while it waits and stops when the screen closes.</summary>
+        [Fact]
+        public void TheWaitScreensSpinnerStopsWhenItCloses()
+        {
+            var panel = Object.Instantiate(Resources.Load<GameObject>("CreditPanels_Common/CreditServerConnectPanel/CreditServerConnectPanel")).GetComponent<CreditServerConnectPanel>();
+            typeof(AbstractPanel).GetMethod("Open", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { 0, new object[0] });
+            var spinner = ((Component)typeof(CreditServerConnectPanel).GetField("m_ImgLoading", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).transform;
+            var angle = spinner.eulerAngles;
+            EngineLoop.Step(0.5f);
+            Assert.NotEqual(angle, spinner.eulerAngles);
+            panel.CloseSelfPanel();
+            angle = spinner.eulerAngles;
+            EngineLoop.Step(0.5f);
+            Assert.Equal(angle, spinner.eulerAngles);
+            EngineLoop.Reset();
+        }
+
         [Fact]
         public void NoAnswerReportsTheTimeout()
         {

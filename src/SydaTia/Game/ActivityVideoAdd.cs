@@ -77,7 +77,7 @@ namespace SydaTia.Game
 
         public override string GetCurrentValue()
         {
-            return "";
+            return "0";
         }
 
         public override string GetTargetValue()

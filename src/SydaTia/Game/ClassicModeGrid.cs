@@ -166,7 +166,10 @@ namespace SydaTia.Game {
 				yield return new WaitForSeconds(time);
 			}
 	        CheckAvailable();
-	        SetState(State.IDLE);
+	        // A finished level has moved to INIT and stays there until the next level is dealt.
+	        if (!m_IsLevelFinished) {
+	            SetState(State.IDLE);
+	        }
 	    }
 
 		/// <summary>
@@ -226,8 +229,8 @@ namespace SydaTia.Game {
 		}
 
 		/// <summary>
-		/// Picks the last group found that is strictly larger than m_MinMatchCount and returns the
-		/// position of its first tile.
+		/// Picks the last group found that is strictly larger than m_MinMatchCount, else the first
+		/// group of m_MinMatchCount, and returns the position of its first tile.
 		/// </summary>
 		private Vector3 GetGuideTipItemPos() {
 			for (var i = 0; i < m_GridWidth; i++) {
@@ -244,7 +247,7 @@ namespace SydaTia.Game {
 					var node = m_ClassicGridItemArray[i, j];
 					if (node != null) {
 						var matchItemList = Check(i, j, node.itemType);
-						if (matchItemList.Count > m_MinMatchCount) {
+						if (matchItemList.Count > m_MinMatchCount || (list.Count < m_MinMatchCount && matchItemList.Count >= m_MinMatchCount)) {
 							list = matchItemList;
 						}
 					}
@@ -480,7 +483,7 @@ namespace SydaTia.Game {
 			}
 			SetState(State.IDLE);
 			yield return new WaitForSeconds(0.5f);
-			// The guide needs a group bigger than the minimum to point at.
+			// The guide points at a group bigger than the minimum where there is one.
 			if (!TMonoSingleton<GuideMgr>.S.IsGuideFinish((int) GuideID.ClassicModeClear)) {
 				var pos = GetGuideTipItemPos();
 				TSingleton<EventSystem>.S.Send(EventID.OnStartClassicModeClearGuide, pos);

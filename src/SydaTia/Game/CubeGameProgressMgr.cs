@@ -20,8 +20,6 @@ namespace SydaTia.Game
         public void ReStartPlay()
         {
             m_Data.ClearLastPlayData();
-            // ClearLastPlayData does not mark the data dirty; SetLastScore(0) does.
-            m_Data.SetLastScore(0);
             StartPlay(m_Data);
         }
 

@@ -91,6 +91,7 @@ namespace SydaTia.Game
         {
             lastPlayItems.Clear();
             lastScore = 0;
+            SetDataDirty();
         }
         
         /// <summary>

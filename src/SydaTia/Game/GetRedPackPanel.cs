@@ -82,6 +82,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
+                    HideSelfWithAnim();
                     if (TSingleton<GameWorldMgr>.S.CurrentMode == GamePlayMode.ClassicMode && TMonoSingleton<ClassicModeMgr>.S.IsLevelComplete)
                     {
                         TMonoSingleton<ClassicModeMgr>.S.StartNextLevel();

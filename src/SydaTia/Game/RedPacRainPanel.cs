@@ -44,6 +44,7 @@ namespace SydaTia.Game
 
         private float countDown = 15.0f;
         private int spawnTimer;
+        private int countDownTimer;
 
         private void Awake()
         {
@@ -85,6 +86,9 @@ namespace SydaTia.Game
 
         protected override void OnClose()
         {
+            // Closing stops the countdown and the rain; the next open starts from the start page.
+            TMonoSingleton<Timer>.S.Cancel(countDownTimer);
+            TMonoSingleton<Timer>.S.Cancel(spawnTimer);
         }
 
         //游戏开始
@@ -110,6 +114,8 @@ namespace SydaTia.Game
             if(m_LstRedpackInScene!=null && m_LstRedpackInScene.Count>0)
             {
                 m_LstRedpackInScene.ForEach(i => {
+                    // Killing the fall tween stops its OnComplete from recycling the item again.
+                    i.transform.DOKill();
                     m_PoolRed.Recycle(i.gameObject);
                 });
                 m_LstRedpackInScene.Clear();
@@ -153,6 +159,7 @@ namespace SydaTia.Game
                     if (!GameOver) {
                         this.OnGameEnd(0);
                     }
+                    return;
                 }
                 // The cast truncates, so 14.5 displays as "14秒".
                 m_TxtCountDown.text = string.Format("{0}秒", (int)countDown);
@@ -244,7 +251,7 @@ namespace SydaTia.Game
 
                 // Steps 1 to 3 swap the image to 2, 1 and GO. Step 4 hides the countdown and
                 // starts the game.
-                TMonoSingleton<Timer>.S.Post2Scale((i) => {
+                countDownTimer = TMonoSingleton<Timer>.S.Post2Scale((i) => {
                     if(i==1)
                     {
                         m_ImgCoutDown.sprite = FindSprite("RedGame_2",false);

@@ -24,11 +24,12 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Run after Parse. It only adds, so the first row per serverId wins and earlier entries
-		/// remain; a null serverId makes ContainsKey throw.
+		/// Run after Parse. It starts afresh from the parsed rows, and the first row per serverId
+		/// wins; a null serverId makes ContainsKey throw.
 		/// </summary>
 		public static void InitTaskServerDict()
 		{
+			m_DictServerTasks.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
 			{
 				if (!m_DictServerTasks.ContainsKey(m_DataList[i].serverId)) {

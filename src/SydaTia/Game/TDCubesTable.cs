@@ -12,8 +12,7 @@ namespace SydaTia.Game
         static Dictionary<int, TDCubes> m_DataCache = new Dictionary<int, TDCubes>();
         static List<TDCubes> m_DataList = new List<TDCubes>();
 		/// <summary>
-		/// Parse clears only the id cache and the row list, so these three lists keep what earlier
-		/// parses added.
+		/// Parse clears these three lists with the id cache and the row list.
 		/// </summary>
 		public static List<CubeType> dif_1_Cubes=new List<CubeType>();
 		public static List<CubeType> dif_2_Cubes=new List<CubeType>();
@@ -44,6 +43,9 @@ namespace SydaTia.Game
         {
             m_DataCache.Clear();
             m_DataList.Clear();
+            dif_1_Cubes.Clear();
+            dif_2_Cubes.Clear();
+            dif_3_Cubes.Clear();
 
             DataStreamReader dataR = new DataStreamReader( fileData );
             int nNum = dataR.GetRowCount();
@@ -55,9 +57,9 @@ namespace SydaTia.Game
                 object_.ReadRow( dataR, fieldIndex );
                 OnAddRow( object_ );
                 object_.Reset();
-                // This runs even for a row that OnAddRow dropped as a duplicate id, so that row's
-                // shape is still added to a list.
-                CompleteRowAdd( object_ );
+                // A row that OnAddRow dropped as a duplicate id adds no shape to a list.
+                if( m_DataCache[object_.iD] == object_ )
+                    CompleteRowAdd( object_ );
             }
             
             Log.i( string.Format("Parse Success TDCubes") );

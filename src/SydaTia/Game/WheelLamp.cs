@@ -14,6 +14,9 @@ namespace SydaTia.Game
 		{
 			if (show)
 			{
+				// A lamp already blinking restarts, so only one timer runs.
+				if(m_Timer>0)
+					Timer.S.Cancel(m_Timer);
 				// Each tick flips the current state, so lamps blink regardless of where they
 				// started.
 				m_Timer = Timer.S.Post2Scale((i) => {
@@ -33,6 +36,11 @@ namespace SydaTia.Game
 				if(m_Timer>0)
 					Timer.S.Cancel(m_Timer);
 			}
+		}
+
+		private void OnDestroy()
+		{
+			Shine(false);
 		}
 
 	}

@@ -118,6 +118,11 @@ namespace SydaTia.Game
 						{
 							m_Button.interactable = m_Panel.canClickAD ? true : false;
 						}				
+						if (m_Panel.canClickAD)
+						{
+							Timer.S.Cancel(refreshTimer);
+							refreshTimer = 0;
+						}
 				}, 0.5f, -1);
 			}
 			if (m_Panel.canClickAD)
@@ -149,5 +154,13 @@ namespace SydaTia.Game
 		}
 
 		private int refreshTimer = 0;
+
+		private void OnDestroy()
+		{
+			if (refreshTimer > 0)
+			{
+				Timer.S.Cancel(refreshTimer);
+			}
+		}
 	}
 }
