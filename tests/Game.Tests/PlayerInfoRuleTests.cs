@@ -17,22 +17,6 @@ namespace Game.Tests
             EngineLoop.Reset();
         }
 
-        static string Logged(Action action)
-        {
-            var console = Console.Out;
-            var log = new StringWriter();
-            Console.SetOut(log);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return log.ToString();
-        }
-
         [Fact]
         public void CoinsDiamondsAndWheelChancesStopAtZero()
         {
@@ -80,7 +64,7 @@ namespace Game.Tests
         public void CountsAreReportedUpTo10ThenEvery5thAndTheBalanceEvery5Yuan()
         {
             var info = new PlayerInfoData { allLevelPassCount = 8, allGetRedByReward = 8, allGetRedByMix = 8, saveCurCash = 7 };
-            var log = Logged(() =>
+            var log = TableTests.Logged(() =>
             {
                 for (int i = 0; i < 8; i++)
                 {
@@ -97,9 +81,9 @@ namespace Game.Tests
             try
             {
                 account.strPt = "1200";
-                Assert.DoesNotContain("every_five", Logged(() => info.AddSaveCashForPush(12)));
+                Assert.DoesNotContain("every_five", TableTests.Logged(() => info.AddSaveCashForPush(12)));
                 account.strPt = "1250";
-                Assert.Contains("[Analytics] every_five 12\n", Logged(() => info.AddSaveCashForPush(12)));
+                Assert.Contains("[Analytics] every_five 12\n", TableTests.Logged(() => info.AddSaveCashForPush(12)));
                 Assert.Equal(12, info.saveCurCash);
             }
             finally

@@ -48,19 +48,11 @@ namespace Game.Tests
 
         static string Run(float seconds)
         {
-            var console = Console.Out;
-            var log = new StringWriter();
-            Console.SetOut(log);
-            try
+            return TableTests.Logged(() =>
             {
                 for (int i = 0; i < seconds * 30; i++)
                     EngineLoop.Step(1 / 30f);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return log.ToString();
+            });
         }
 
         /// <summary>Each catch adds its points; the stars light at 5, 15 and 25 points.</summary>

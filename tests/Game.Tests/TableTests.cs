@@ -31,7 +31,7 @@ namespace Game.Tests
         }
 
         /// <summary>Runs action and returns what it logged.</summary>
-        static string Logged(Action action)
+        internal static string Logged(Action action)
         {
             var console = Console.Out;
             var log = new StringWriter();
