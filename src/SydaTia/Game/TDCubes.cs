@@ -14,8 +14,8 @@ namespace SydaTia.Game
         {
         }
 
-        public int iD { get { return (int)m_ID; } }
-        public int difficulty { get { return (int)m_Difficulty; } }
+        public int iD { get { return m_ID; } }
+        public int difficulty { get { return m_Difficulty; } }
         public string blocksInfo { get { return m_BlocksInfo; } }
 
         public void ReadRow( DataStreamReader dataR, int[] filedIndex )
@@ -25,8 +25,8 @@ namespace SydaTia.Game
             {
                 switch (filedIndex[filedIndexOnRow])
                 {
-                case 0: m_ID = (EInt)dataR.ReadInt(); break;
-                case 1: m_Difficulty = (EInt)dataR.ReadInt(); break;
+                case 0: m_ID = dataR.ReadInt(); break;
+                case 1: m_Difficulty = dataR.ReadInt(); break;
                 case 2: m_BlocksInfo = dataR.ReadString(); break;
                 }
                 filedIndexOnRow  = dataR.MoreFieldOnRow();

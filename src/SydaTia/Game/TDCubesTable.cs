@@ -53,13 +53,13 @@ namespace SydaTia.Game
 
             for( int i = 0; i < nNum; ++i )
             {
-                TDCubes object_ = new TDCubes();
-                object_.ReadRow( dataR, fieldIndex );
-                OnAddRow( object_ );
-                object_.Reset();
+                TDCubes memberInstance = new TDCubes();
+                memberInstance.ReadRow( dataR, fieldIndex );
+                OnAddRow( memberInstance );
+                memberInstance.Reset();
                 // A row that OnAddRow dropped as a duplicate id adds no shape to a list.
-                if( m_DataCache[object_.iD] == object_ )
-                    CompleteRowAdd( object_ );
+                if( m_DataCache[memberInstance.iD] == memberInstance )
+                    CompleteRowAdd( memberInstance );
             }
             
             Log.i( string.Format("Parse Success TDCubes") );
@@ -99,12 +99,11 @@ namespace SydaTia.Game
         /// </summary>
         public static TDCubes GetData( int key )
         {
-			TDCubes ret = null;
             if(m_DataCache.ContainsKey( key ))
 	            return m_DataCache[key];
 
             Log.w( string.Format("Can't find key {0} in TDCubes", key) );
-            return ret;
+            return null;
         }
     }
 }

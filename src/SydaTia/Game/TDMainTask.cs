@@ -14,7 +14,7 @@ namespace SydaTia.Game
         string m_RewardType;
         string m_RewardValue;
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
         public string conditionType { get { return m_ConditionType; } }
         public string conditionValue { get { return m_ConditionValue; } }
         public string rewardType { get { return m_RewardType; } }
@@ -27,7 +27,7 @@ namespace SydaTia.Game
             {
                 switch (filedIndex[filedIndexOnRow])
                 {
-                case 0: m_Id = (EInt)dataR.ReadInt(); break;
+                case 0: m_Id = dataR.ReadInt(); break;
                 case 1: m_ConditionType = dataR.ReadString(); break;
                 case 2: m_ConditionValue = dataR.ReadString(); break;
                 case 3: m_RewardType = dataR.ReadString(); break;

@@ -25,14 +25,14 @@ namespace SydaTia.Game
 
             for( int i = 0; i < nNum; ++i )
             {
-                TDMainTask object_ = new TDMainTask();
-                object_.ReadRow( dataR, fieldIndex );
-                if( m_DataCache.ContainsKey( object_.id ) )
+                TDMainTask memberInstance = new TDMainTask();
+                memberInstance.ReadRow( dataR, fieldIndex );
+                if( m_DataCache.ContainsKey( memberInstance.id ) )
                 {
-                    Log.e( string.Format("Invaild,  TDMainTaskTable Id already exists {0}", object_.id) );
+                    Log.e( string.Format("Invaild,  TDMainTaskTable Id already exists {0}", memberInstance.id) );
                     continue;
                 }
-                m_DataCache.Add( object_.id, object_ );
+                m_DataCache.Add( memberInstance.id, memberInstance );
             }
 
             Log.i( "Parse Success TDMainTask" );

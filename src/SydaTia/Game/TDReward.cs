@@ -8,7 +8,7 @@ namespace SydaTia.Game
     public class TDReward
     {
         /// <summary>
-        /// Values are held as EInt/EFloat and cast back to plain int/float by the properties below.
+        /// Values are held as EInt/EFloat and converted back to plain int/float by the properties below.
         /// </summary>
         EInt m_Day = 0;
         EFloat m_DailyRewardMax = 0.0f;
@@ -20,12 +20,12 @@ namespace SydaTia.Game
             
         }
 
-        public int day { get { return (int)m_Day; } }
-        public float dailyRewardMax { get { return (float)m_DailyRewardMax; } }
-        public float singleRewardMin { get { return (float)m_SingleRewardMin; } }
-        public float singleRewardMax { get { return (float)m_SingleRewardMax; } }
-        public int levelRedpackInterval { get { return (int)m_LevelRedpackInterval; } }
-        public float randomRedpackProbability { get { return (float)m_RandomRedpackProbability; } }
+        public int day { get { return m_Day; } }
+        public float dailyRewardMax { get { return m_DailyRewardMax; } }
+        public float singleRewardMin { get { return m_SingleRewardMin; } }
+        public float singleRewardMax { get { return m_SingleRewardMax; } }
+        public int levelRedpackInterval { get { return m_LevelRedpackInterval; } }
+        public float randomRedpackProbability { get { return m_RandomRedpackProbability; } }
 
         /// <summary>
         /// Columns come in file order. filedIndex turns each column position into the number used
@@ -38,12 +38,12 @@ namespace SydaTia.Game
             {
                 switch (filedIndex[filedIndexOnRow])
                 {
-                case 0: m_Day = (EInt)dataR.ReadInt(); break;
-                case 1: m_DailyRewardMax = (EFloat)dataR.ReadFloat(); break;
-                case 2: m_SingleRewardMin = (EFloat)dataR.ReadFloat(); break;
-                case 3: m_SingleRewardMax = (EFloat)dataR.ReadFloat(); break;
-                case 4: m_LevelRedpackInterval = (EInt)dataR.ReadInt(); break;
-                case 5: m_RandomRedpackProbability = (EFloat)dataR.ReadFloat(); break;
+                case 0: m_Day = dataR.ReadInt(); break;
+                case 1: m_DailyRewardMax = dataR.ReadFloat(); break;
+                case 2: m_SingleRewardMin = dataR.ReadFloat(); break;
+                case 3: m_SingleRewardMax = dataR.ReadFloat(); break;
+                case 4: m_LevelRedpackInterval = dataR.ReadInt(); break;
+                case 5: m_RandomRedpackProbability = dataR.ReadFloat(); break;
                 }
                 filedIndexOnRow  = dataR.MoreFieldOnRow();
             }

@@ -52,11 +52,11 @@ namespace SydaTia.Game
 
             for( int i = 0; i < nNum; ++i )
             {
-                TDReward object_ = new TDReward();
-                object_.ReadRow( dataR, fieldIndex );
-                OnAddRow( object_ );
-                object_.Reset();
-                CompleteRowAdd( object_ );
+                TDReward memberInstance = new TDReward();
+                memberInstance.ReadRow( dataR, fieldIndex );
+                OnAddRow( memberInstance );
+                memberInstance.Reset();
+                CompleteRowAdd( memberInstance );
             }
             
             Log.i( string.Format("Parse Success TDReward") );
@@ -98,12 +98,11 @@ namespace SydaTia.Game
         /// </summary>
         public static TDReward GetData( int key )
         {
-			TDReward ret = null;
             if(m_DataCache.ContainsKey( key ))
 	            return m_DataCache[key];
 
             Log.w( string.Format("Can't find key {0} in TDReward", key) );
-            return ret;
+            return null;
         }
     }
 }

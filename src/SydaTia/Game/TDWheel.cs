@@ -18,13 +18,13 @@ namespace SydaTia.Game
             
         }
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
         public string spriteName { get { return m_SpriteName; } }
         public string rewardName { get { return m_RewardName; } }
-        public int type { get { return (int)m_Type; } }
-        public int count { get { return (int)m_Count; } }
-        public int weight { get { return (int)m_Weight; } }
-        public int needTimes { get { return (int)m_NeedTimes; } }
+        public int type { get { return m_Type; } }
+        public int count { get { return m_Count; } }
+        public int weight { get { return m_Weight; } }
+        public int needTimes { get { return m_NeedTimes; } }
 
         /// <summary>
         /// Fills the fields from one row. A column missing from the file leaves its field at 0, or
@@ -37,13 +37,13 @@ namespace SydaTia.Game
             {
                 switch (filedIndex[filedIndexOnRow])
                 {
-                case 0: m_Id = (EInt)dataR.ReadInt(); break;
+                case 0: m_Id = dataR.ReadInt(); break;
                 case 1: m_SpriteName = dataR.ReadString(); break;
                 case 2: m_RewardName = dataR.ReadString(); break;
-                case 3: m_Type = (EInt)dataR.ReadInt(); break;
-                case 4: m_Count = (EInt)dataR.ReadInt(); break;
-                case 5: m_Weight = (EInt)dataR.ReadInt(); break;
-                case 6: m_NeedTimes = (EInt)dataR.ReadInt(); break;
+                case 3: m_Type = dataR.ReadInt(); break;
+                case 4: m_Count = dataR.ReadInt(); break;
+                case 5: m_Weight = dataR.ReadInt(); break;
+                case 6: m_NeedTimes = dataR.ReadInt(); break;
                 }
                 filedIndexOnRow  = dataR.MoreFieldOnRow();
             }

@@ -27,10 +27,10 @@ namespace SydaTia.Game
 
             for( int i = 0; i < nNum; ++i )
             {
-                TDWheel object_ = new TDWheel();
-                object_.ReadRow( dataR, fieldIndex );
-                OnAddRow( object_ );
-                object_.Reset();
+                TDWheel memberInstance = new TDWheel();
+                memberInstance.ReadRow( dataR, fieldIndex );
+                OnAddRow( memberInstance );
+                memberInstance.Reset();
             }
 
             Log.i( "Parse Success TDWheel" );

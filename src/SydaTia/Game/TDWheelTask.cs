@@ -60,10 +60,10 @@ namespace SydaTia.Game
                 return false;
         }
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
         public string taskName { get { return m_TaskName; } }
         public string goal { get { return m_Goal; } }
-        public int times { get { return (int)m_Times; } }
+        public int times { get { return m_Times; } }
 
         public void ReadRow( DataStreamReader dataR, int[] filedIndex )
         {
@@ -72,10 +72,10 @@ namespace SydaTia.Game
             {
                 switch (filedIndex[filedIndexOnRow])
                 {
-                case 0: m_Id = (EInt)dataR.ReadInt(); break;
+                case 0: m_Id = dataR.ReadInt(); break;
                 case 1: m_TaskName = dataR.ReadString(); break;
                 case 2: m_Goal = dataR.ReadString(); break;
-                case 3: m_Times = (EInt)dataR.ReadInt(); break;
+                case 3: m_Times = dataR.ReadInt(); break;
                 }
                 filedIndexOnRow  = dataR.MoreFieldOnRow();
             }

@@ -36,12 +36,12 @@ namespace SydaTia.Game
 
             for( int i = 0; i < nNum; ++i )
             {
-                TDWheelTask object_ = new TDWheelTask();
-                object_.ReadRow( dataR, fieldIndex );
+                TDWheelTask memberInstance = new TDWheelTask();
+                memberInstance.ReadRow( dataR, fieldIndex );
                 // When an id repeats, the first row is kept and the later one is only logged.
-                OnAddRow( object_ );
-                object_.Reset();
-                CompleteRowAdd( object_ );
+                OnAddRow( memberInstance );
+                memberInstance.Reset();
+                CompleteRowAdd( memberInstance );
             }
             
             Log.i( string.Format("Parse Success TDWheelTask") );
@@ -84,12 +84,11 @@ namespace SydaTia.Game
         /// </summary>
         public static TDWheelTask GetData( int key )
         {
-			TDWheelTask ret = null;
             if(m_DataCache.ContainsKey( key ))
 	            return m_DataCache[key];
 
             Log.w( string.Format("Can't find key {0} in TDWheelTask", key) );
-            return ret;
+            return null;
         }
     }
 }
