@@ -50,7 +50,7 @@ namespace Ixberex
         public void Init(string wechatId = null)
         {
             // Daily counters reset only when the stored start-date key reports a new day.
-            if (CustomExtensions.CheckIsNewDay("Creditest_StartDate") > 0)
+            if (CustomExtensions.CheckIsNewDay(CreditDefine.SIGN_DAY_KEY) > 0)
             {
                 DataClassHandler<CreditLocalData>.data.ResetDailyParams();
             }
@@ -187,7 +187,7 @@ namespace Ixberex
             string rewardid = args[0].ToString();
             // Daily ids that are not activity ids ("act_") are mapped to their staged mission id
             // before submitting.
-            if (rewardid.Contains("daily") && !rewardid.Contains("act_"))
+            if (rewardid.Contains(CreditDefine.MISSION_TYPE_DAILY) && !rewardid.Contains(CreditDefine.MISSION_JACKPOT))
                 rewardid = CreditUtils.GetStagedMissionId(rewardid);
             TSingleton<CreditServerMgr>.S.MissionSubmit(rewardid, 0, 0, 1);
 

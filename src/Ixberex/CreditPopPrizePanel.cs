@@ -81,7 +81,7 @@ namespace Ixberex
         /// </summary>
         private float AppropDifferScreenY(float y)
         {
-            if ((float) Screen.height / (float) Screen.width > 2f)
+            if ((float) Screen.height / Screen.width > 2f)
             {
                 var contenRect = TMonoSingleton<UIMgr>.S.uiRoot.panelRoot.GetComponent<RectTransform>();
                 y -= (int) contenRect.offsetMax.y;
@@ -90,7 +90,7 @@ namespace Ixberex
             var canvaScaler = TMonoSingleton<UIMgr>.S.uiRoot.rootCanvas.GetComponent<CanvasScaler>();
             // Example: with a 1080-wide screen and a 720 reference width, the ratio is 1.5, so y =
             // -100 becomes -150.
-            var yRatio = (float) Screen.width / (float) canvaScaler.referenceResolution.x;
+            var yRatio = (float) Screen.width / canvaScaler.referenceResolution.x;
             return (int) (y * yRatio);
         }
     }

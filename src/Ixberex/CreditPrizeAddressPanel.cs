@@ -29,10 +29,10 @@ namespace Ixberex
             OpenDependPanel((int) EngineUI.MaskPanel);
             // Pre-fills the fields from the last confirmed entry. A missing key yields an empty
             // field.
-            m_InputName.text = PlayerPrefs.GetString("act_prize_info_realname", "");
-            m_InputPhoneNum.text = PlayerPrefs.GetString("act_prize_info_phonenum", "");
-            m_InputAddr.text = PlayerPrefs.GetString("act_prize_info_addr", "");
-            m_InputComment.text = PlayerPrefs.GetString("act_prize_info_comment", "");
+            m_InputName.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_NAME, "");
+            m_InputPhoneNum.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_PHONE, "");
+            m_InputAddr.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_ADDR, "");
+            m_InputComment.text = PlayerPrefs.GetString(CreditDefine.ACT_PRIZEINFO_COMMENT, "");
         }
 
         protected override void OnClose()
@@ -44,10 +44,10 @@ namespace Ixberex
         {
             TMonoSingleton<AudioMgr>.S.PlaySound(TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON));
             // Only Confirm writes the values back, so Back discards any edits.
-            PlayerPrefs.SetString("act_prize_info_realname", m_InputName.text);
-            PlayerPrefs.SetString("act_prize_info_phonenum", m_InputPhoneNum.text);
-            PlayerPrefs.SetString("act_prize_info_addr", m_InputAddr.text);
-            PlayerPrefs.SetString("act_prize_info_comment", m_InputComment.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_NAME, m_InputName.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_PHONE, m_InputPhoneNum.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_ADDR, m_InputAddr.text);
+            PlayerPrefs.SetString(CreditDefine.ACT_PRIZEINFO_COMMENT, m_InputComment.text);
             CloseSelfPanel();
         }
 

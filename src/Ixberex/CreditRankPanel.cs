@@ -45,7 +45,7 @@ namespace Ixberex
             m_LstView.SetCellRenderer(OnCellRenderer);
             // Cleared on each open so that repeated opens do not stack duplicate rows.
             m_LstRankDatas.Clear();
-            TSingleton<CreditServerMgr>.S.RequestUserRanking(50, (data) =>
+            TSingleton<CreditServerMgr>.S.RequestUserRanking(CreditDefine.RANKING_DEFAULT_COUNT, (data) =>
             {
                 if (data.data != null && data.data.Count > 0)
                 {
@@ -76,7 +76,7 @@ namespace Ixberex
                 });
                 // The list always shows 50 rows. Rows beyond the data count are rendered with null
                 // data.
-                m_LstView.SetDataCount(50);
+                m_LstView.SetDataCount(CreditDefine.RANKING_DEFAULT_COUNT);
                 int selfRank = FindSelfRank();
                 m_TxtSelf.text = string.Format("我的排名:{0}", selfRank < 0 ? "未上榜" : selfRank.ToString());
             }, false, "coin");

@@ -48,7 +48,7 @@ namespace Ixberex
             {
                 // The mission id uses the stored sign id plus one, while the analytics event uses
                 // m_SignId plus one.
-                TSingleton<CreditServerMgr>.S.MissionSubmit($"{"sign_"}{DataClassHandler<CreditLocalData>.data.signData.signId + 1}", 0, 0, 1, false);
+                TSingleton<CreditServerMgr>.S.MissionSubmit(CreditDefine.MISSION_SIGN + (DataClassHandler<CreditLocalData>.data.signData.signId + 1), 0, 0, 1, false);
                 TMonoSingleton<DataAnalysisMgr>.S.SatoriEvt_CheckIn((m_SignId+1).ToString());
                 // Reset so that a second tap cannot submit twice before the next check event.
                 m_SignId = -1;

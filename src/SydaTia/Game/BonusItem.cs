@@ -64,7 +64,7 @@ namespace SydaTia.Game
         {
             yield return new WaitForSeconds(0.2f);
             // The guide event is sent only while guide 2 is unfinished, 0.2 s after appearing.
-            if (!TMonoSingleton<GuideMgr>.S.IsGuideFinish(2))
+            if (!TMonoSingleton<GuideMgr>.S.IsGuideFinish((int)GuideID.ClassicModeRedpack))
             {
                 TSingleton<EventSystem>.S.Send<EventID>(EventID.OnStartClassicModeGameRedpackGuide, transform.position);
             }
@@ -118,7 +118,7 @@ namespace SydaTia.Game
                     amount = 1;
                 }
                 string missionName = $"day{TSingleton<BonusMgr>.S.GetDayId()}_single";
-                if (bonusValue == 8.8f)
+                if (bonusValue == BonusMgr.FIRST_BONUS_VALUE)
                 {
                     missionName = "first_bonus";
                 }

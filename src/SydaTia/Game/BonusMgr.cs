@@ -10,7 +10,7 @@ namespace SydaTia.Game
     /// </summary>
     public class BonusMgr : TSingleton<BonusMgr>
     {
-        private const float FIRST_BONUS_VALUE = 8.8f;
+        public const float FIRST_BONUS_VALUE = 8.8f;
         private const int REDPACK_POWER_COUNT = 10;
         private const string BONUS_ITEM_PATH = "Game/BonusItem";
 

@@ -440,7 +440,7 @@ namespace SydaTia.Game
             // The fraction of charged power, capped at 1. The spine, progress bar and tip swap
             // only on a change of state, so the full-count stat and analytics event are recorded
             // once each time the meter fills.
-            m_RedpackProgress = (float)TSingleton<GameDataMgr>.S.GetClassicModeData().redpackPower / (float)TSingleton<BonusMgr>.S.GetRedpackPowerCount();
+            m_RedpackProgress = (float)TSingleton<GameDataMgr>.S.GetClassicModeData().redpackPower / TSingleton<BonusMgr>.S.GetRedpackPowerCount();
             m_RedpackProgress = Mathf.Min(1f, m_RedpackProgress);
             m_RedpackPowerProgress.fillAmount = m_RedpackProgress;
             if (m_RedpackProgress >= 1f)
@@ -553,8 +553,7 @@ namespace SydaTia.Game
             this.CallWithDelay(() =>
             {
                 m_Spine.gameObject.SetActive(true);
-                string anim = "great";               
-                SpineHelper.PlayAnim(m_Spine, anim, false, () =>
+                SpineHelper.PlayAnim(m_Spine, "great", false, () =>
                 {
                     m_Spine.gameObject.SetActive(false);
                 });
@@ -574,10 +573,9 @@ namespace SydaTia.Game
 
         void SetBonusValueText()
         {
-            string tempStrPt = DataClassHandler<CreditLocalData>.data.strPt;
             // strPt is in hundredths, so "1234" is shown as "￥12.34". float.Parse throws on an
             // empty or non-numeric string.
-            m_BonusValueText.text = "￥" + (float.Parse(tempStrPt) / 100).ToString();
+            m_BonusValueText.text = "￥" + (float.Parse(DataClassHandler<CreditLocalData>.data.strPt) / 100).ToString();
         }
 
         public bool IsSelectGridClosed()

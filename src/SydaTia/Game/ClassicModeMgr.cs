@@ -296,8 +296,7 @@ namespace SydaTia.Game
                 gearTimer = TMonoSingleton<Timer>.S.Post2Scale((int i) =>
                 {
                     TMonoSingleton<AudioMgr>.S.PlaySoundShoot("clear_normal");
-                    string effectName = "yellow-1";
-                    TSingleton<EffectMgr>.S.ShowEffect(effectName, GetGearPrefabList()[i - 1].transform.position);
+                    TSingleton<EffectMgr>.S.ShowEffect("yellow-1", GetGearPrefabList()[i - 1].transform.position);
                     GetGearPrefabList()[i - 1].transform.position = new Vector3(-5, 2, 0);
                 }, 0.09f, GetGearPrefabList().Count);
             }

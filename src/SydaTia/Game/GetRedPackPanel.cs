@@ -71,7 +71,7 @@ namespace SydaTia.Game
                     // A bonus of exactly 8.8 is granted without a rewarded ad, and OnPanelOpen
                     // hides the ad tip for it. The float comparison only matches when the source
                     // returns that same float literal.
-                    if (m_Bonus == 8.8f)
+                    if (m_Bonus == BonusMgr.FIRST_BONUS_VALUE)
                     {
                         OnAdSuccess();
                     }
@@ -107,7 +107,7 @@ namespace SydaTia.Game
                 bonus = 1;
             }
             string strMissionId = string.Format("day{0}_single", TSingleton<BonusMgr>.S.GetDayId());
-            if (m_Bonus == 8.8f)
+            if (m_Bonus == BonusMgr.FIRST_BONUS_VALUE)
             {
                 // The 8.8 packet is reported under its own mission id instead of the daily one.
                 strMissionId = "first_bonus";
@@ -207,7 +207,7 @@ namespace SydaTia.Game
 
             // Runs after the type branches, so the 8.8 case overrides their layout and clears the
             // ad tip.
-            if (m_Bonus == 8.8f)
+            if (m_Bonus == BonusMgr.FIRST_BONUS_VALUE)
             {
                 m_HaveGo.SetActive(true);
                 m_NoGo.SetActive(false);

@@ -163,7 +163,7 @@ namespace SydaTia.Game
                 }
                 // The cast truncates, so 14.5 displays as "14秒".
                 m_TxtCountDown.text = string.Format("{0}秒", (int)countDown);
-                m_ImgFill.fillAmount = (float)(countDown / 15.0f);
+                m_ImgFill.fillAmount = countDown / 15.0f;
 
                 GameObject go = m_PoolRed.Allocate();
                 go.transform.SetParent(m_TransRainRoot);
