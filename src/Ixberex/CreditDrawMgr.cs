@@ -24,11 +24,11 @@ namespace Ixberex
         }   
       }
 
-      int index = RandomHelper.Range(0, m_LstWeights[m_LstWeights.Count - 1]);
+      int roll = RandomHelper.Range(0, m_LstWeights[m_LstWeights.Count - 1]);
       for (var i=0; i< m_LstWeights.Count; i++) {
         // The first index whose running total exceeds the roll wins. With 5, 8, 10, a roll of 6
         // picks index 1.
-        if (index < m_LstWeights[i]) {
+        if (roll < m_LstWeights[i]) {
           SydaTia.Game.CreditDrawItemRecorder rec = DataClassHandler<CreditLocalData>.data.drawData.GetRecord(i);
           if (rec == null || !rec.limited) {
             DataClassHandler<CreditLocalData>.data.drawData.AddDrawRecord(i);
@@ -66,15 +66,15 @@ namespace Ixberex
     {
         int dampingLevl =  TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
         int basis = 0;
-        var ratios = CreditDefine.CREDIT_BREAK_EGG_REWARD;
+        var rewards = CreditDefine.CREDIT_BREAK_EGG_REWARD;
         // Levels past the end of the table reuse the smallest reward.
-        if (dampingLevl > ratios.Length - 1)
+        if (dampingLevl > rewards.Length - 1)
         {
-            basis = ratios[ratios.Length - 1];
+            basis = rewards[rewards.Length - 1];
         }
         else
         {
-            basis = ratios[dampingLevl];
+            basis = rewards[dampingLevl];
         }
 
         // The int overload excludes the max, so a basis of 50 yields 25 to 49.

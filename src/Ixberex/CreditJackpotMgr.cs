@@ -30,7 +30,7 @@ namespace Ixberex
             }
             int totalWeigh = 0;
             List<int> weighList = new List<int>();
-            List<int> RandomItem = new List<int>();
+            List<int> poolIds = new List<int>();
             for (int i = 0; i < SydaTia.Game.TDCreditJackpotItemTable.count; i++)
             {
                 SydaTia.Game.TDCreditJackpotItem config = SydaTia.Game.TDCreditJackpotItemTable.dataList[i];
@@ -56,7 +56,7 @@ namespace Ixberex
                 // of 6 falls in [5,8) and picks the second prize.
                 totalWeigh += config.weight;
                 weighList.Add(totalWeigh);
-                RandomItem.Add(config.id);
+                poolIds.Add(config.id);
             }
 
             // If every prize is capped, the pool is empty. The roll stays 0, id stays -1, and the
@@ -66,7 +66,7 @@ namespace Ixberex
             {
                 if (value < weighList[i])
                 {
-                    id = RandomItem[i];
+                    id = poolIds[i];
                     break;
                 }
             }

@@ -120,15 +120,15 @@ namespace Ixberex
         /// 注册处理对象
         /// </summary>
         /// <typeparam name="T"></typeparam>
-        /// <param name="cId"></param>
+        /// <param name="channelId"></param>
         /// <param name="handler"></param>
         /// <returns></returns>
-        T RegisterHandler<T>(string cId,T handler) where T:CreditRCHandler
+        T RegisterHandler<T>(string channelId,T handler) where T:CreditRCHandler
         {
             // Each handler is kept in the list and then initialised with the channel it reads
             // from.
             m_LstHandlers.Add(handler);
-            handler.Init(cId);
+            handler.Init(channelId);
             return handler;
         }
 

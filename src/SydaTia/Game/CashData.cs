@@ -26,7 +26,7 @@ namespace SydaTia.Game
         {
             // Increments every entry with this id; an unknown id gets a new entry at 1. A null
             // list stores nothing but still marks dirty.
-            bool saveSuccess = false;
+            bool found = false;
             if (lstCash != null)
             {
                 lstCash.ForEach(item =>
@@ -34,12 +34,12 @@ namespace SydaTia.Game
                     if (item.id == id)
                     {
                         item.times += 1;
-                        saveSuccess = true;
+                        found = true;
                     }
                 });
 
                 //如果以前没有这个id，那么添加进入
-                if (!saveSuccess)
+                if (!found)
                 {
                     CashItemData tmpData = new CashItemData();
                     tmpData.id = id;

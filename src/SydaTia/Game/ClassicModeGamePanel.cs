@@ -364,9 +364,9 @@ namespace SydaTia.Game
                     if (param.Length > 0)
                     {
                         Vector3 objPos = (Vector3)param[0];
-                        Vector3 mPos = Camera.main.WorldToScreenPoint(objPos);
+                        Vector3 screenPos = Camera.main.WorldToScreenPoint(objPos);
                         Vector2 localPos;
-                        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, mPos, m_UICamera, out localPos))
+                        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, screenPos, m_UICamera, out localPos))
                         {
                             m_GuideObj.rectTransform().anchoredPosition = localPos;
                         }                            
@@ -470,19 +470,19 @@ namespace SydaTia.Game
 
         void ShowSelectGridItem(Vector3 worldPos, ClassicGridItem item)
         {
-            Vector3 mPos = Camera.main.WorldToScreenPoint(worldPos);
-            RectTransform si = m_SelectGridItem.gameObject.GetComponent<RectTransform>();
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(worldPos);
+            RectTransform pickerRect = m_SelectGridItem.gameObject.GetComponent<RectTransform>();
             // Reparents the picker to the panel so its anchored position is read in the same space
             // as localPos.
-            si.SetParent(m_Rt);
+            pickerRect.SetParent(m_Rt);
             Vector2 localPos;
-            if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, mPos, m_UICamera, out localPos))
+            if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, screenPos, m_UICamera, out localPos))
             {
                 // Keeps the colour picker within ±157 units horizontally and lifts it 100 units
                 // above the tapped cell. For example, a tap at x = 200 is placed at x = 157.
                 localPos.x = Mathf.Clamp(localPos.x, -157, 157);
                 localPos.y = localPos.y + 100;
-                si.anchoredPosition = localPos;
+                pickerRect.anchoredPosition = localPos;
             }
             m_SelectGridItem.Show(item);
         }
@@ -492,15 +492,15 @@ namespace SydaTia.Game
             // Waits half a second before the popup appears, then half a second more before it
             // flies to the score label's position captured in OnUIInit.
             yield return new WaitForSeconds(0.5f);
-            Vector3 mPos = Camera.main.WorldToScreenPoint(pos);
-            RectTransform si = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(m_ScoreItemPrefab.name).GetComponent<RectTransform>();
-            si.SetParent(m_Rt);
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(pos);
+            RectTransform scoreRect = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(m_ScoreItemPrefab.name).GetComponent<RectTransform>();
+            scoreRect.SetParent(m_Rt);
             Vector2 localPos;
-            if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, mPos, m_UICamera, out localPos))
+            if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Rt, screenPos, m_UICamera, out localPos))
             {
-                si.anchoredPosition = localPos;
+                scoreRect.anchoredPosition = localPos;
             }
-            ScoreItem scoreItem = si.GetComponent<ScoreItem>();
+            ScoreItem scoreItem = scoreRect.GetComponent<ScoreItem>();
             scoreItem.SetScoreValue(score);
             yield return new WaitForSeconds(0.5f);
             scoreItem.Move(m_ScoreTextPos);

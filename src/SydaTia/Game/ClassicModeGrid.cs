@@ -358,16 +358,16 @@ namespace SydaTia.Game {
 			}
 			if (blankColumnList.Count > 0) {
 				for (var i = 0; i < m_GridWidth; i++) {
-					var rightMoveToIndex = i;
+					var newColumn = i;
 					for (var j = 0; j < blankColumnList.Count; j++) {
 						if(blankColumnList[j] < i)
-							rightMoveToIndex--;
+							newColumn--;
 					}
-					if (rightMoveToIndex != i) {
+					if (newColumn != i) {
 						for (var j = 0; j < m_GridHeight; j++) {
 							var node = m_ClassicGridItemArray[i, j];
 							if (node != null) {
-								var targetPosX = rightMoveToIndex;
+								var targetPosX = newColumn;
 								var targetPosY = j;
 								node.posX = targetPosX;
 								node.posY = targetPosY;

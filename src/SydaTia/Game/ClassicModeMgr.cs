@@ -27,7 +27,7 @@ namespace SydaTia.Game
         {
             return m_ThemeNew ? itemPrefabListNew : itemPrefabList;
         }
-        private List<GameObject> GetGearPrefabList()
+        private List<GameObject> GetGearList()
         {
             return m_ThemeNew ? gearListNew : gearList;
         }
@@ -260,9 +260,9 @@ namespace SydaTia.Game
         /// </summary>
         public void RotateGear(float time)
         {
-            if (null == GetGearPrefabList())
+            if (null == GetGearList())
                 return;
-            GetGearPrefabList().ForEach((GameObject item) =>
+            GetGearList().ForEach((GameObject item) =>
             {
                 item.transform.DOLocalRotate(new Vector3(0, 0, item.transform.localEulerAngles.z + 60f), time);
             });
@@ -270,15 +270,15 @@ namespace SydaTia.Game
 
         public void ShowGear(bool show)
         {
-            if (null == GetGearPrefabList())
+            if (null == GetGearList())
                 return;
-            GetGearPrefabList().ForEach((GameObject gear) =>
+            GetGearList().ForEach((GameObject gear) =>
             {
                 gear.transform.localScale = Vector3.one * m_ItemSizeRate;
             });
             // The last gear is shown only on the 11-wide board; this assumes the list is not
             // empty.
-            GetGearPrefabList()[GetGearPrefabList().Count - 1].SetActive(m_Width == 11);
+            GetGearList()[GetGearList().Count - 1].SetActive(m_Width == 11);
             if (show)
             {
                 // The timer callback index i runs from 1 to Count, hence the i - 1 indexing. Gears
@@ -286,8 +286,8 @@ namespace SydaTia.Game
                 // gear on the 9-wide board goes to 1.2 * 1.2 * 2 + 0.1 = 2.98.
                 gearTimer = TMonoSingleton<Timer>.S.Post2Scale((int i) =>
                 {
-                    GetGearPrefabList()[i - 1].transform.DOMove(new Vector3((1.2f * m_ItemSizeRate) * (i - 1) + m_FixX, -0.31f, 0), 0.2f);
-                }, 0.08f, GetGearPrefabList().Count);
+                    GetGearList()[i - 1].transform.DOMove(new Vector3((1.2f * m_ItemSizeRate) * (i - 1) + m_FixX, -0.31f, 0), 0.2f);
+                }, 0.08f, GetGearList().Count);
             }
             else
             {
@@ -296,9 +296,9 @@ namespace SydaTia.Game
                 gearTimer = TMonoSingleton<Timer>.S.Post2Scale((int i) =>
                 {
                     TMonoSingleton<AudioMgr>.S.PlaySoundShoot("clear_normal");
-                    TSingleton<EffectMgr>.S.ShowEffect("yellow-1", GetGearPrefabList()[i - 1].transform.position);
-                    GetGearPrefabList()[i - 1].transform.position = new Vector3(-5, 2, 0);
-                }, 0.09f, GetGearPrefabList().Count);
+                    TSingleton<EffectMgr>.S.ShowEffect("yellow-1", GetGearList()[i - 1].transform.position);
+                    GetGearList()[i - 1].transform.position = new Vector3(-5, 2, 0);
+                }, 0.09f, GetGearList().Count);
             }
         }
 

@@ -12,8 +12,8 @@ namespace SydaTia.Game
         private int m_LoadedCount;
         private System.Action m_LoadCallback;
 
-        public AssetAddressableLoader grideItemLoader;
-        public AssetAddressableLoader cubeItemLoader; 
+        public AssetAddressableLoader cubeGridItemLoader;
+        public AssetAddressableLoader selectedGridItemLoader; 
 
 
         /// <summary>
@@ -28,20 +28,20 @@ namespace SydaTia.Game
         /// </summary>
         public void StartLoad()
         {
-            grideItemLoader = new AssetAddressableLoader();
+            cubeGridItemLoader = new AssetAddressableLoader();
             m_LoadCount++;
-            grideItemLoader.LoadAssetAsync("CubeGridItem", OnLoadDone);
+            cubeGridItemLoader.LoadAssetAsync("CubeGridItem", OnLoadDone);
 
-            cubeItemLoader = new AssetAddressableLoader();
+            selectedGridItemLoader = new AssetAddressableLoader();
             m_LoadCount++;
-            cubeItemLoader.LoadAssetAsync("SelectedGridItem", OnLoadDone);
+            selectedGridItemLoader.LoadAssetAsync("SelectedGridItem", OnLoadDone);
 
         }
 
         public void UnLoad()
         {
-            grideItemLoader.Release();
-            cubeItemLoader.Release();
+            cubeGridItemLoader.Release();
+            selectedGridItemLoader.Release();
         }
 
         /// <summary>

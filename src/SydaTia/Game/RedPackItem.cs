@@ -31,12 +31,11 @@ namespace SydaTia.Game
                 {
                     return;
                 }
-                // score is red + 1, so a red pack (red 0) sends 1 and red 1 sends 2.
+                // score is kind + 1, so a red pack (kind 0) sends 1 and kind 1 sends 2.
                 TSingleton<EventSystem>.S.Send(EventID.OnRainItemClick, score);
-                var effName = "yellow-1";
 
                 // The effect is sorted one above the panel's highest order so it draws on top.
-                TSingleton<EffectMgr>.S.ShowUIEffectInPanel(effName, transform.position, 2f, m_Panel.transform, m_Panel.maxSortingOrder + 1);
+                TSingleton<EffectMgr>.S.ShowUIEffectInPanel("yellow-1", transform.position, 2f, m_Panel.transform, m_Panel.maxSortingOrder + 1);
 
                 m_Panel.RecycleItem(gameObject);
                 this.recycled = true;
@@ -48,18 +47,18 @@ namespace SydaTia.Game
 
         }
 
-        public void Born(Vector3 pos, int red = 0)
+        public void Born(Vector3 pos, int kind = 0)
         {
             // Items are reused after recycling, so the flag is reset.
             recycled = false;
-            score = red + 1;
-            GetComponent<Image>().sprite = m_Panel.FindSprite("RedGame_" + (red == 0 ? "Red" : "Yellow"));
+            score = kind + 1;
+            GetComponent<Image>().sprite = m_Panel.FindSprite("RedGame_" + (kind == 0 ? "Red" : "Yellow"));
             transform.localPosition = pos;
             transform.DOKill();
-            // Falls 1500 units; red 1 takes 2–3 s, otherwise 3–4 s.
+            // Falls 1500 units; kind 1 takes 2–3 s, otherwise 3–4 s.
             transform.
                 DOLocalMoveY(pos.y - 1500f, 
-                red == 1 ? RandomHelper.Range(2f, 3f) : RandomHelper.Range(3f, 4f)).
+                kind == 1 ? RandomHelper.Range(2f, 3f) : RandomHelper.Range(3f, 4f)).
                 SetEase(Ease.OutSine).
                 OnComplete(() =>
             {

@@ -62,40 +62,40 @@ namespace SydaTia.Game
                 SpineHelper.PlayUIAnim(m_Spine, "Flip", false, () =>
                 {
                     m_OpenBtn.interactable = true;
-                    float Bonus = 0;
+                    float multiplier = 0;
                     // Thresholds are strict and must stay in step with OnPanelOpen: 0-5 gives
                     // x0.5, 6-15 gives x1, 16-25 gives x1.5, and 26 or more gives x2.
                     if (m_Score > 5)
                     {
-                        Bonus = 1;
+                        multiplier = 1;
 
                         if (m_Score > 15)
                         {
-                            Bonus = 1.5f;
+                            multiplier = 1.5f;
                         }
 
                         if (m_Score > 25)
                         {
-                            Bonus = 2.0f;
+                            multiplier = 2.0f;
                         }
                     }
                     else
                     {
-                        Bonus = 0.5f;
+                        multiplier = 0.5f;
                     }
 
                     // Example: a random bonus of 0.3 with x1.5 gives (int)45.0 = 45 cents, with a
                     // floor of 1.
-                    int star = (int)(TSingleton<BonusMgr>.S.GetRandomBonusValue() * 100 * Bonus);
-                    if (star < 1)
+                    int cents = (int)(TSingleton<BonusMgr>.S.GetRandomBonusValue() * 100 * multiplier);
+                    if (cents < 1)
                     {
-                        star = 1;
+                        cents = 1;
                     }
-                    TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("Red_Rain", Bonus.ToString());
-                    TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("Red_Rain_Get", star.ToString());
+                    TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("Red_Rain", multiplier.ToString());
+                    TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("Red_Rain_Get", cents.ToString());
 
                     string strMissionId = string.Format("day{0}_single", TSingleton<BonusMgr>.S.GetDayId());
-                    TSingleton<CreditServerMgr>.S.MissionSubmit(strMissionId, star, 0, 1, true);
+                    TSingleton<CreditServerMgr>.S.MissionSubmit(strMissionId, cents, 0, 1, true);
 
                     HideSelfWithAnim();
                 });

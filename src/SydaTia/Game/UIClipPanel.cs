@@ -20,11 +20,11 @@ namespace SydaTia.Game
         /// </summary>
         protected override void OnPanelOpen(params object[] args)
         {
-            var firstTrans = (Transform)args[0];
+            var target = (Transform)args[0];
             var radius = (float)args[1];
             var fromPos = (Vector3)args[2];
-            var firstRectTrans = firstTrans.GetComponent<RectTransform>();
-            m_ClipImage.ShowClip(firstRectTrans, radius, fromPos);
+            var targetRect = target.GetComponent<RectTransform>();
+            m_ClipImage.ShowClip(targetRect, radius, fromPos);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace SydaTia.Game
         public void SaveWheelTaskProgress(int id)
         {
             
-            bool saveSuccess = false;
+            bool found = false;
             
             if(lstWheelTask != null)
             {
@@ -59,11 +59,11 @@ namespace SydaTia.Game
                     if (item.id == id)
                     {
                         item.curProgress += 1;
-                        saveSuccess = true;
+                        found = true;
                     }
                 });
                 
-                if (!saveSuccess)
+                if (!found)
                 {
                     var tempData = new WheelTaskData();
                     tempData.id = id;
