@@ -45,13 +45,13 @@ namespace Ixberex
             m_LstView.SetCellRenderer(OnCellRenderer);
             // Cleared on each open so that repeated opens do not stack duplicate rows.
             m_LstRankDatas.Clear();
-            TSingleton<CreditServerMgr>.S.RequestUserRanking(CreditDefine.RANKING_DEFAULT_COUNT, (data) =>
+            TSingleton<CreditServerMgr>.S.RequestUserRanking(CreditDefine.RANKING_DEFAULT_COUNT, (reply) =>
             {
-                if (data.data != null && data.data.Count > 0)
+                if (reply.data != null && reply.data.Count > 0)
                 {
-                    for (int i = 0; i < data.data.Count; i++)
+                    for (int i = 0; i < reply.data.Count; i++)
                     {
-                        m_LstRankDatas.Add(new RankData(data.data[i].name, data.data[i].coin.ToString(), data.data[i].id));
+                        m_LstRankDatas.Add(new RankData(reply.data[i].name, reply.data[i].coin.ToString(), reply.data[i].id));
                     }
                 }
 

@@ -271,56 +271,56 @@ namespace SydaTia.Game {
 			if (node != null && !node.isChecked && node.itemType == type) {
 				node.isChecked = true;
 				list.Add(node);
-				List<ClassicGridItem> childOrder = null;
+				List<ClassicGridItem> neighbourMatches = null;
 				if (posX % 2 == 0) {
-					childOrder = Check(posX - 1, posY + 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX - 1, posY + 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX - 1, posY, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX - 1, posY, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX + 1, posY + 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX + 1, posY + 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX + 1, posY, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX + 1, posY, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX, posY - 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX, posY - 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX, posY + 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX, posY + 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
 				} else {
-					childOrder = Check(posX - 1, posY, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX - 1, posY, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX - 1, posY - 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX - 1, posY - 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX + 1, posY, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX + 1, posY, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX + 1, posY - 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX + 1, posY - 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX, posY - 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX, posY - 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
-					childOrder = Check(posX, posY + 1, type);
-					if (childOrder != null) {
-						list.AddRange(childOrder);
+					neighbourMatches = Check(posX, posY + 1, type);
+					if (neighbourMatches != null) {
+						list.AddRange(neighbourMatches);
 					}
 				}
 			}
@@ -678,56 +678,56 @@ namespace SydaTia.Game {
 			if (node != null && !node.isMatched && node.itemType == type) {
 				node.isMatched = true;
 				resultList.Add(node);
-				List<ClassicGridItem> childOrder = null;
+				List<ClassicGridItem> neighbourMatches = null;
 				if (x % 2 == 0) {
-					childOrder = Match(x - 1, y + 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x - 1, y + 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x - 1, y, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x - 1, y, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x + 1, y + 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x + 1, y + 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x + 1, y, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x + 1, y, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x, y - 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x, y - 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x, y + 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x, y + 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
 				} else {
-					childOrder = Match(x - 1, y - 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x - 1, y - 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x - 1, y, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x - 1, y, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x + 1, y - 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x + 1, y - 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x + 1, y, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x + 1, y, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x, y - 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x, y - 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
-					childOrder = Match(x, y + 1, type);
-					if (childOrder != null) {
-						resultList.AddRange(childOrder);
+					neighbourMatches = Match(x, y + 1, type);
+					if (neighbourMatches != null) {
+						resultList.AddRange(neighbourMatches);
 					}
 				}
 			}
